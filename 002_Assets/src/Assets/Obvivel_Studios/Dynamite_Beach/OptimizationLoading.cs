@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class OptimizationLoading : MonoBehaviour
+{
+	public static void LoadLevelScene()
+	{
+		Application.backgroundLoadingPriority=ThreadPriority.Low;
+		Application.LoadLevelAdditive("Level");
+	}
+	
+	public static void LoadMenuScene()
+	{
+		Application.backgroundLoadingPriority=ThreadPriority.Low;
+		Application.LoadLevelAdditive("Menu");
+	}
+	
+}
