@@ -103,7 +103,7 @@ public class ScreenEngine : MonoBehaviour {
 			else if(countf == 2) {
 				startDistanceMove = 0;
 				_currentState = StateScreenEngine.Zooming;
-				if(!BlockZoom && GameManager._currentProcess == GameManager.processing._plane && !menuScene) {
+				if(!BlockZoom && GameManager._currentProcess == ProcessBomb.WaitForPlayer && !menuScene) {
 					Zoom();
 				}
 			} else if(countf > 2) {

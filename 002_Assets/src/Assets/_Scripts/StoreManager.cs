@@ -25,6 +25,9 @@ public class StoreManager : MonoBehaviour {
 	private void Start() {
 		VungleAndroidManager.onAdEndEvent += onAdEndEvent;
 		VungleAndroidManager.onVideoViewEvent += onVideoViewEvent;
+		PlayHavenManager.contentRequestFailedEvent += contentRequestFailedEvent;
+		PlayHavenManager.contentWillDisplayEvent += contentWillDisplayEvent;
+		GoogleIABManager.purchaseSucceededEvent += purchaseSucceededEvent;
 		_currentIDcoins = coins._null;
 
 		print ( "CallbackGameObjectName set to " + gameObject.name );
@@ -165,6 +168,16 @@ public class StoreManager : MonoBehaviour {
 			VungleFlag = false;
 		}
 		Debug.Log("onVideoViewEvent. watched: " + watched + ", length: " + length + " % "+ (watched/length).ToString());
+	}
+
+	private void purchaseSucceededEvent( string productID )
+	{
+		if(productID == IDmarket[(int)coins.dm_unlockLocations])
+			Buttonclick.UnlockAllLocations();
+		else if(productID == IDmarket[(int)coins.dm_buyapp])
+			UnlockGame();
+		else
+			AddMoney(productID);
 	}
 
 	private void contentRequestFailedEvent( string placement, string error )

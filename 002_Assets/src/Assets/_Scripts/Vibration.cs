@@ -16,6 +16,7 @@ public class Vibration : MonoBehaviour {
 		}
 		OnPosition = On.transform.position;
 		OffPosition = Off.transform.position;
+		onActive();
 	}
 
 	public void onActive() {

@@ -32,7 +32,7 @@ public class Prefabs : MonoBehaviour
 	public void Awake()
 	{
 		_this = this;
-		
+		for (int i = 0; i < _PlistFile.Length; i++) if (_PlistFile[i]) ReadImages.PrepareXML(_PlistFile[i], i);
 		
 	}
 	

@@ -1,0 +1,9 @@
+public enum ProcessBomb
+{
+	PlacingBombs,
+	WaitForPlayer = PlacingBombs,
+	WaitForExplode,
+	Destroying,
+	Waiting3sec,
+	Finish
+}

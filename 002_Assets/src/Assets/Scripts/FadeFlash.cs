@@ -1,0 +1,6 @@
+public enum FadeFlash
+{
+	IN,
+	STOP,
+	OUT
+}

@@ -1,0 +1,5 @@
+public enum GiftButton
+{
+	opening,
+	closing
+}

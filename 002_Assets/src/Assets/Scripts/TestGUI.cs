@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TestGUI : MonoBehaviour {
+	public static void TestButtonPressed () {
+		Debug.Log("Test button pressed");
+	}
+}

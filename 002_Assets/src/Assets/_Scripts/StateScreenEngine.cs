@@ -1,0 +1,6 @@
+public enum StateScreenEngine
+{
+	_null,
+	Moving,
+	Zooming
+}

@@ -1,0 +1,5 @@
+public enum BombID
+{
+	Standart,
+	Super
+}

@@ -1,0 +1,6 @@
+public enum _Sign
+{
+	_Plus,
+	_Minus,
+	_Destroy
+}
