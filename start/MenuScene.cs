@@ -17,6 +17,7 @@ public static class MenuScene
 		prefabs._PlistFile = Build.Plists;
 		prefabs.GamePlayMaterials = new Material[] { null, null, null, null, null, Build.Atlas };
 		prefabs.TextCities = Build.TextCities;
+		prefabs.Levelbars = new GameObject[2];
 		prefabs._MainCamera = prefabs._WorldCamera = cam.GetComponent<Camera>();
 		prefabs.banners = Build.Banners();
 		Build.Plane("FONS", menu, 0, 0, 5, 1, 1).AddComponent<FonScale>();
@@ -153,7 +154,7 @@ public static class MenuScene
 		}
 		Build.Plane("Marker", page, 0, 0, -0.2f, 0.5f, 0.5f).AddComponent<MoVeTarget>();
 		planet.Block = Build.Plane("Block", page, 0, 0, -0.3f, 1.2f, 1.2f);
-		Build.Click("Unblock", planet.Block, 0, 0, -0.1f, 81, 0);
+		Build.Click("Unblock", planet.Block, 0.7f, 0.7f, -0.1f, 81, 0);
 		planet.Play = Build.Click("PlayCity", page, 5, -4, 0, 0, 8);
 		Build.Click("UnlockAllCities", page, -5, -4, 0, 201, 0);
 		return page;
