@@ -51,8 +51,8 @@ public static class MenuScene
 		Options(pages[2]);
 		Shop(pages[3]);
 
-		Build.Click("Rate", pages[4], -4, 1, 0, 54, 0);
-		Build.Click("Holidays", pages[4], 0, 1, 0, 55, 0);
+		Build.Click("Holidays", pages[4], -4, 1, 0, 54, 0);
+		Build.Click("Lite", pages[4], 0, 1, 0, 55, 0);
 		Build.Click("Implode", pages[4], 4, 1, 0, 56, 0);
 		Build.Click("Test", pages[4], 0, -2, 0, 202, 0);
 

@@ -78,7 +78,11 @@ public class LevelTests
 		Bomb bomb = GameManager.allBombs[0];
 		Assert.Equal(1, BombManager.TotalStandartBombs);
 		Assert.Equal(1, Digits.rightint);
-		Run.Events("move " + At(column.At(0.5f) + new Vector2(0.2f, 0)), "wait 2", "up", "wait 2");
+		Run.Events("move " + At(column.At(0.5f) + new Vector2(0.2f, 0)), "wait 2");
+		Assert.True(MagnifyingGlass._this.gameObject.active);
+		Assert.Equal(column.At(0.5f).y, MagnifyingGlass._this._camera.transform.position.y, 1);
+		Run.Events("up", "wait 2");
+		Assert.False(MagnifyingGlass._this.gameObject.active);
 		Assert.Equal(0, bomb.currentIDBeam);
 		Assert.Equal(column.At(0.5f).y, bomb.transform.position.y, 3);
 		Assert.Equal(column.transform.position.x, bomb.transform.position.x, 3);

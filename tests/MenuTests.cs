@@ -84,6 +84,15 @@ public class MenuTests
 		{
 			Run.Tap("@" + page);
 			Assert.False(Shown(1));
+			if (page == "More")
+			{
+				var printed = new System.IO.StringWriter();
+				var was = Console.Out;
+				Console.SetOut(printed);
+				Run.Tap("@Holidays");
+				Console.SetOut(was);
+				Assert.Contains("OpenURL: market://details?id=com.bratalin.dm3dholidays", printed.ToString());
+			}
 			Run.Events("back", "wait 20");
 			Assert.True(Shown(1));
 		}
@@ -222,6 +231,7 @@ public class MenuTests
 		Assert.Equal(7, GameManager._currentLocation);
 		Assert.Equal("Tutorial1(Clone)", GameManager.tutorialPlane.name);
 		Assert.Equal(Prefabs._TextCities[7], GameObject.Find("BackGround").renderer.material.mainTexture);
+		Assert.Equal(Prefabs._TextCities[7], MenuManager._this.Sl1.Preview.renderer.material.mainTexture);
 		Assert.Equal(0, Host.Errors);
 	}
 

@@ -192,6 +192,7 @@ public class BombManager : MonoBehaviour {
 							_currentBomb.gameObject.renderer.enabled = true;
 							LastBeamOver = ScreenEngine.CheckCollisionBeam();
 							_currentBomb.Property(ScreenEngine.GetWorldCameraClick()  , ScreenEngine.CheckCollisionBeam(), _currentBomb._BombNumber );
+							MagnifyingGlass._Create();
 						}
 					}	
 					else //si el rayo no es libre
