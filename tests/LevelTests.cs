@@ -34,7 +34,8 @@ public class LevelTests
 		Run.Events("down " + At(GameManager._beams[beam].At(along)), "wait 3", "up", "wait 2");
 	}
 
-	static void BringDown()
+	// dynamite on the first two columns, fire, and the building settles
+	internal static void BringDown()
 	{
 		PlaceOn(0, 0);
 		PlaceOn(1, 0);

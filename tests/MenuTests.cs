@@ -23,8 +23,7 @@ public class MenuTests
 	{
 		ToMainMenu();
 		Run.Tap("@Play", 5);
-		Run.Events("down 419 164", "wait 3", "up", "down 540 164", "wait 3", "up");
-		Run.Tap("@FireButton", 240);
+		LevelTests.BringDown();
 		Run.Tap("@HomeButton", 30);
 	}
 

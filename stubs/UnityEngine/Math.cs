@@ -12,7 +12,6 @@ namespace UnityEngine
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
@@ -78,7 +77,6 @@ namespace UnityEngine
 	public struct Color
 	{
 		public float r, g, b, a;
-		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
