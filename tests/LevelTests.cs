@@ -203,6 +203,28 @@ public class LevelTests
 		Assert.Equal(0, Host.Errors);
 	}
 
+	// the building still moving when the judging begins: three seconds more, counted on screen
+	[Fact]
+	public void TheThreeSecondTimerCountsDownAndJudges()
+	{
+		OpenFirstLevel();
+		PlaceOn(0, 0);
+		Run.Tap("@FireButton", 60);
+		Assert.Equal(ProcessBomb.Destroying, GameManager._currentProcess);
+		GameManager.timerokActive = true;
+		GameManager.timerok = 3f;
+		Run.Events("wait 2");
+		Assert.Equal(3, Digits.timerint);
+		Run.Events("wait 43");
+		Assert.Equal(2, Digits.timerint);
+		Assert.True(GameObject.Find("Timer3Seconds").transform.position.x < 29f);
+		Assert.Equal(ProcessBomb.Destroying, GameManager._currentProcess);
+		Run.Events("wait 50");
+		Assert.Equal(ProcessBomb.Finish, GameManager._currentProcess);
+		Assert.False(GameManager.WinBool);
+		Assert.Equal(0, Host.Errors);
+	}
+
 	[Fact]
 	public void ResetPutsTheSameBombsBackAfterFiringAndNoneBefore()
 	{
