@@ -51,6 +51,15 @@ public static class Build
 		return go;
 	}
 
+	// a glow that pulses (Heart) between 0.8 and 1 of its size (with the defaults, 0.5, it never turns back)
+	public static Heart Pulse(GameObject go)
+	{
+		Heart heart = go.AddComponent<Heart>();
+		heart.ampl = 0.8f;
+		heart.speed = 1f;
+		return heart;
+	}
+
 	public static Buttonclick Click(string name, GameObject parent, float x, float y, float z, int id, int open)
 	{
 		Buttonclick b = Plane(name, parent, x, y, z, 2f, 1f).AddComponent<Buttonclick>();

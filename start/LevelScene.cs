@@ -51,7 +51,7 @@ public static class LevelScene
 		GameObject hud = buttons[7] = Build.Obj("HUD", gm, 0, 0, 0, 1, 1);
 		buttons[6] = MakeButton("HomeButton", hud, 0, "Map", "leftup");
 		buttons[11] = MakeButton("FireButton", hud, 3, "explode", "leftdown");
-		Build.Plane("FireGlow", buttons[11], 0, 0, 0.1f, 1.2f, 1.2f).AddComponent<Heart>();
+		Build.Pulse(Build.Plane("FireGlow", buttons[11], 0, 0, 0.1f, 1.2f, 1.2f));
 		MakeButton("ResetButton", hud, 4, "restart_button.png", "rightdown");
 		MakeButton("SelectButton", hud, 9, "circle", "rightup");
 		MakeButton("StoreButton", hud, 13, "shop", "").transform.position = new Vector3(View.x, 14f, 1);

@@ -33,7 +33,7 @@ public static class MenuScene
 		Build.Click("Start", pages[0], 0, -2, 0, 0, 1);
 
 		Buttonclick play = Build.Click("Play", pages[1], 0, 1.5f, 0, 501, 0);
-		Build.Plane("PlayGlow", pages[1], 0, 1.5f, 0.5f, 2.4f, 1.2f).AddComponent<Heart>();
+		Build.Pulse(Build.Plane("PlayGlow", pages[1], 0, 1.5f, 0.5f, 2.4f, 1.2f));
 		Build.Click("Options", pages[1], -3, -1, 0, 0, 2);
 		Build.Click("Shop", pages[1], 0, -1, 0, 0, 3);
 		Build.Click("More", pages[1], 3, -1, 0, 0, 4);
