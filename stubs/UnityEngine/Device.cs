@@ -94,7 +94,7 @@ namespace UnityEngine
 	{
 		public static string loadedLevelName { get; internal set; }
 		public static ThreadPriority backgroundLoadingPriority;
-		public static bool isEditor { get { return true; } }
+		public static bool isEditor { get { return false; } } // the phone: the package's assets are read through WWW
 		public static string dataPath { get { return Path.Combine(Directory.GetCurrentDirectory(), "Assets"); } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
 		public static void LoadLevelAdditive(string name) { Host.LoadAdditive(name); }
