@@ -46,11 +46,11 @@ public class MeshMaker : MonoBehaviour
 	{
 		
 		float XMax = Prefabs._GamePlayMaterials[TextureID].mainTexture.width;
-		obj.GetComponent<MeshFilter>().mesh.uv = newUV;
 		
 		obj.transform.localScale = new Vector3(_rect.width/Prefabs._GamePlayMaterials[TextureID].mainTexture.width*_scale,_rect.height/Prefabs._GamePlayMaterials[TextureID].mainTexture.height*_scale,1);
 		
 		 newUV = new Vector2[]{new Vector2( (_rect.x/XMax)+_rect.width/XMax,1f-_rect.y/XMax-_rect.height/XMax),new Vector2((_rect.x/XMax),1f-_rect.y/XMax-_rect.height/XMax),new Vector2((_rect.x/XMax)+_rect.width/XMax,1-(_rect.y/XMax)),new Vector2((_rect.x/XMax),1-(_rect.y/XMax))};
+		obj.GetComponent<MeshFilter>().mesh.uv = newUV;
 	}
 	
 	
