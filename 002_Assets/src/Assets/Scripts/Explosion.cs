@@ -29,7 +29,7 @@ public class Explosion : MeshMaker
                onlyoneSound = 1;
                      _boom.transform.parent = GameObject.Find("SoundsExplosion").transform;
                      _boom.GetComponent<AudioSource>().volume = PlayerPrefs.GetInt("SoundLevel")/20f;
-                     if (gameObject.name == "bigExplosion")
+                     if (gameObject.name.StartsWith("bigExplosion"))
                      {
                          _boom.GetComponent<AudioSource>().volume = _boom.GetComponent<AudioSource>().volume*1.5f;
                      }
