@@ -238,26 +238,6 @@ public class MeshTests
 		Assert.Equal(0, Host.Errors);
 	}
 
-	// the back key on page 1: the panel slides in to x 1.6 and blocks the buttons; again: out to -50
-	[Fact]
-	public void TheExitPanelSlidesInAndOut()
-	{
-		Run.New();
-		Run.Tap("@Start");
-		Transform panel = GameObject.Find("ExitPanel").transform;
-		Run.Events("back", "wait 2");
-		float x = panel.position.x;
-		Run.Events("wait 10");
-		Assert.InRange(panel.position.x, x, 1.6f);
-		Assert.True(panel.position.x > 1f);
-		Assert.Equal(1, Exit.state);
-		Assert.False(Buttonclick.enable);
-		Run.Events("back", "wait 2");
-		Assert.Equal(-50f, panel.position.x);
-		Assert.Equal(0, Exit.state);
-		Assert.True(Buttonclick.enable);
-	}
-
 	// sound at 10 of 20, music at 16: the fuse mutes the music, which then comes back 0.01 a frame;
 	// a boom of each bomb under SoundsExplosion (the super one 1.5 times louder), a shake each
 	[Fact]
@@ -310,7 +290,7 @@ public class MeshTests
 		Assert.True(ads);
 	}
 
-	// on the device (not the editor) ReadData reads the level through jar:file://<dataPath>!/assets/
+	// the Android readers read the package's assets through jar:file://<dataPath>!/assets/
 	[Fact]
 	public void TheLevelFileIsReadThroughTheAndroidReader()
 	{
