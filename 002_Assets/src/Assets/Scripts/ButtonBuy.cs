@@ -17,7 +17,7 @@ public class ButtonBuy : MonoBehaviour {
 		if (!_enabled || MenuManager.Money < price) return;
 		MenuManager.Money -= price;
 		MenuManager.Superbomb += Bombs[pack];
-		MenuManager.SaveVar();
+		StoreManager.UpdateNumberOfMoney();
 	}
 
 	public static string GetDeviceID () {
