@@ -134,7 +134,6 @@ public static class MenuScene
 		scroll.back = Build.Click("NextItem", page, 6, -4, 0, 31, 0).gameObject;
 		Build.Click("Pack1", items, 0, 0, 0, 231, 0).InScroolList = true;
 		Build.Click("Pack2", items, 13.5f, 0, 0, 232, 0).InScroolList = true;
-		Build.Click("UnlockAll", items, 27f, 0, 0, 201, 0).InScroolList = true;
 		StoreList store = Build.Obj("ListShop", page, 0, 4, 0, 1, 1).AddComponent<StoreList>();
 		store.MoneyDigits = Build.Sprite("MoneyMesh", store.gameObject, -4, 0, 0, 1f, 0.8f, "0", MeshCreator.Types.textlarge, true);
 		store.BombDigits = Build.Sprite("BombsMesh", store.gameObject, 4, 0, 0, 1f, 0.8f, "0", MeshCreator.Types.textlarge, true);

@@ -15,6 +15,17 @@ public class ShopTests
 		Run.Events("wait 5");
 	}
 
+	// the Earth's map (page 6), where the unlock of all locations (button 201) is sold
+	static void ToEarth()
+	{
+		PlayerPrefs.DeleteAll();
+		PlayerPrefs.SetString("Score_6", "1;");
+		Run.New(keepPrefs: true);
+		Run.Tap("@Start");
+		Run.Tap("@Play");
+		Run.Tap("@EarthButton");
+	}
+
 	static void WinLevel1()
 	{
 		Run.Tap("@Start");
@@ -175,12 +186,8 @@ public class ShopTests
 	[Fact]
 	public void APurchaseCountsOnlyWhenTheStoreCompletesIt()
 	{
-		Run.New();
-		Run.Tap("@Start");
-		Run.Tap("@Shop");
-		Run.Tap("@NextItem");
-		Run.Tap("@NextItem");
-		Run.Tap("@UnlockAll");
+		ToEarth();
+		Run.Tap("@UnlockAllCities");
 		Assert.False(MenuManager.citiesActive[0]);
 		Assert.False(MenuManager.wasAnyInAppPurch);
 		GoogleIABManager.CompletePurchase("unlock_alldm_locations");
@@ -323,21 +330,19 @@ public class ShopTests
 		Assert.Equal(0, Host.Errors);
 	}
 
-	// no ads with the full version (unless SPU) or after any purchase
+	// no ads with the full version (unless SPU) or after any purchase: the map hid the banner, and
+	// the page that shows it again (5) leaves it hidden
 	[Theory]
 	[InlineData("appdm", false, "Free")]
 	[InlineData("appdm", true, "DOWN")]
-	[InlineData("id_500dm_coins", true, "Free")]
-	[InlineData("unlock_alldm_locations", false, "Free")]
+	[InlineData("id_500dm_coins", true, "hideDOWN")]
+	[InlineData("unlock_alldm_locations", false, "hideDOWN")]
 	public void NoAdsAfterAPurchase(string sku, bool spu, string banner)
 	{
-		PlayerPrefs.DeleteAll();
-		if (spu) PlayerPrefs.SetInt("SPU", 1);
-		Run.New(keepPrefs: true);
-		Run.Tap("@Start");
+		ToEarth();
+		if (spu) MenuManager.SPUbool = true;
 		GoogleIABManager.CompletePurchase(sku);
-		Run.Events("wait 50");
-		Run.Tap("@Shop");
+		Run.Events("wait 50", "back", "wait 20");
 		Assert.Equal(banner, Banner());
 		Run.Events("pause", "resume");
 		Assert.Equal(banner == "DOWN" ? "resume" : null, PlayHavenControl.currentplacement);
@@ -348,12 +353,8 @@ public class ShopTests
 	[Fact]
 	public void TheResumeAdSkipsThePurchaseDialog()
 	{
-		Run.New();
-		Run.Tap("@Start");
-		Run.Tap("@Shop");
-		Run.Tap("@NextItem");
-		Run.Tap("@NextItem");
-		Run.Tap("@UnlockAll");
+		ToEarth();
+		Run.Tap("@UnlockAllCities");
 		Run.Events("pause", "resume");
 		Assert.Null(PlayHavenControl.currentplacement);
 		Run.Events("pause", "resume");

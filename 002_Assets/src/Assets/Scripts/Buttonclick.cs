@@ -406,7 +406,6 @@ public class Buttonclick : MonoBehaviour
     public static void UnlockAllLocations()
     {
         Debug.Log(7777);
-        if (MenuManager.EarthMoon == 0) { UnlockIN(); return; }
         Pl = Prefabs._Buttons[MenuManager.EarthMoon - 1].GetComponent<Planet>();
         Pl.DelBlock();
         UnlockIN();
