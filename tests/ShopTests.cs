@@ -30,8 +30,7 @@ public class ShopTests
 	{
 		Run.Tap("@Start");
 		Run.Tap("@Play", 30);
-		Run.Events("down 419 164", "wait 3", "up", "down 540 164", "wait 3", "up");
-		Run.Tap("@FireButton", 240);
+		LevelTests.BringDown();
 		Assert.True(GameManager.WinBool);
 	}
 
