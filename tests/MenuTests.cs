@@ -160,6 +160,20 @@ public class MenuTests
 		Run.Tap("@VibraOn");
 		Assert.Equal(1, PlayerPrefs.GetInt("OnVibra"));
 		Assert.Equal(GameObject.Find("On").transform.position.x, GameObject.Find("Select").transform.position.x, 1);
+		Run.Events("back", "wait 20");
+		var printed = new System.IO.StringWriter();
+		var was = Console.Out;
+		Console.SetOut(printed);
+		Run.Tap("@Play", 5);
+		LevelTests.BringDown();
+		Console.SetOut(was);
+		Assert.Contains("(vibrate)", printed.ToString());
+
+		Run.New(keepPrefs: true);
+		Run.Tap("@Later");
+		Run.Tap("@Start");
+		Run.Tap("@Options");
+		Assert.True(Vibration.OnVibra);
 		Run.Tap("@VibraOff");
 		Assert.Equal(0, PlayerPrefs.GetInt("OnVibra"));
 		Assert.Equal(GameObject.Find("Off").transform.position.x, GameObject.Find("Select").transform.position.x, 1);
@@ -188,6 +202,56 @@ public class MenuTests
 		Assert.Equal(Color.white, GameObject.Find("CityIcon2").GetComponent<MeshCreator>()._Color);
 		Run.Tap("@PlayCity", 30);
 		Assert.True(Shown(8));
+		Assert.Equal(0, Host.Errors);
+	}
+
+	// city 1 opens once cities 0 and 2 are open and done; the full version opens 5 and 4 when 6 and 8 are
+	[Fact]
+	public void CitiesOpenFromProgress()
+	{
+		string done = "1;1;1;1;1;1;1;1;1;1;1;1;1;1;1;";
+		PlayerPrefs.DeleteAll();
+		foreach (string city in new[] { "0", "2", "6", "8" }) PlayerPrefs.SetString("Score_" + city, done);
+		Run.New(keepPrefs: true);
+		Prime31.GoogleIABManager.CompletePurchase("appdm");
+		Assert.True(MenuManager.citiesActive[5] && MenuManager.citiesActive[4]);
+		Run.Tap("@Start");
+		Run.Tap("@Play");
+		MenuManager.citiesActive[0] = true;
+		Assert.False(MenuManager.citiesActive[1]);
+		Run.Tap("@EarthButton");
+		Assert.False(MenuManager.citiesActive[1]);
+		Assert.False(GameObject.Find("CityIcon1"));
+		Run.Events("back", "wait 20");
+		MenuManager.citiesActive[2] = true;
+		Run.Tap("@EarthButton");
+		Assert.True(MenuManager.citiesActive[1]);
+		Assert.True(GameObject.Find("CityIcon1"));
+		Assert.Equal("1;1;1;0;1;1;0;0;0;0;", PlayerPrefs.GetString("EnableCity").Substring(0, 20));
+		Assert.Equal(0, Host.Errors);
+	}
+
+	// the menu's page after a won level (9): next (113), play (84), the map (111), the shop (114)
+	[Fact]
+	public void ThePageAfterAWonLevelLeadsOn()
+	{
+		ToMap();
+		MenuManager.ActiveMenu(9);
+		Run.Events("wait 20");
+		Run.Tap("@Next");
+		Assert.True(Shown(9));
+		Assert.Equal(2, MenuManager.NLevel);
+		Run.Tap("@ToShop");
+		Assert.True(Shown(3));
+		MenuManager.ActiveMenu(9);
+		Run.Events("wait 20");
+		Run.Tap("@Map");
+		Assert.True(Shown(6));
+		MenuManager.ActiveMenu(9);
+		Run.Events("wait 20");
+		Run.Tap("@PlayLevel", 5);
+		Assert.False(MenuManager.IsMenuScene);
+		Assert.Equal(2, GameManager._currentLevel);
 		Assert.Equal(0, Host.Errors);
 	}
 

@@ -16,4 +16,16 @@ public class StartTests
 		Assert.NotNull(GameObject.Find("GameManagers"));
 		Assert.Null(GameObject.Find("GameManager"));
 	}
+
+	[Fact]
+	public void TheScreenTurnsWithTheDeviceBetweenLandscapesOnly()
+	{
+		Run.New();
+		Run.Events("orientation LandscapeRight");
+		Assert.Equal(ScreenOrientation.LandscapeRight, Screen.orientation);
+		Run.Events("orientation Portrait", "orientation FaceUp");
+		Assert.Equal(ScreenOrientation.LandscapeRight, Screen.orientation);
+		Run.Events("orientation LandscapeLeft");
+		Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
+	}
 }
