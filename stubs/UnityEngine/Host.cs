@@ -17,7 +17,6 @@ namespace UnityEngine
 		static bool loading;
 
 		public const float Step = 1f / 30f;
-		public static int Frames { get; private set; }
 		public static int Errors { get; private set; }
 		public static bool QuitRequested { get; internal set; }
 
@@ -51,7 +50,6 @@ namespace UnityEngine
 		// one frame: input, Start, Update, LateUpdate, the physics step, the end-of-frame destroys
 		public static void Frame()
 		{
-			Frames++;
 			Time.Advance();
 			Input.BeginFrame();
 			foreach (Component c in components.ToArray())
@@ -85,7 +83,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			objects.Clear(); components.Clear(); doomed.Clear();
-			prefabs = null; Frames = 0; Errors = 0; QuitRequested = false;
+			prefabs = null; Errors = 0; QuitRequested = false;
 			Time.Reset(); Input.Reset();
 			Application.loadedLevelName = null;
 		}
