@@ -82,7 +82,7 @@ public static class Build
 		{
 			banners[i] = Host.Prefab("Banner" + i);
 			Message m = banners[i].AddComponent<Message>();
-			Plane("Back", banners[i], 0, 0, 0.1f, 8f, 5f);
+			Sprite("FrameMesh", banners[i], 0, 0, 0.1f, 8f, 5f, "Ramka", MeshCreator.Types.ramka, false);
 			m.childrens[0] = Sprite("TextMesh", banners[i], 0, 1f, 0, 1.2f, 0.6f, "0", MeshCreator.Types.textlarge, true);
 			m.childrens[1] = Sprite("NextMesh", banners[i], 0, 0, 0, 1.2f, 0.6f, "0", MeshCreator.Types.textlarge, true);
 			Click("Close", banners[i], 0, -1.5f, -0.1f, 63, 0);

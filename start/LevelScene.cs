@@ -1,7 +1,8 @@
 using UnityEngine;
 
 // The Level scene as the game's scripts expect it (../shared/SCENES.md), built in code. Everything is
-// under "GameManager", which puts itself away while the Menu is the loaded level.
+// under "GameManager", which puts itself away while the Menu is the loaded level, but the store overlay:
+// only Fade shows and hides it, so the level's activation of "GameManagers" must not reach it.
 public static class LevelScene
 {
 	static Vector3 View = new Vector3(11.37722f, 7.18f, 5f);
@@ -67,9 +68,9 @@ public static class LevelScene
 		buttons[15] = MakeButton("SkipButton", panel, 8, "SkipLevelButtonEn.png", "");
 		for (int i = 13; i <= 15; i++) buttons[i].GetComponent<Button>().CreateNewMesh = false;
 
-		GameObject store = buttons[5] = Build.Obj("Store", gm, View.x, View.y, 1.5f, 1, 1);
+		GameObject store = buttons[5] = Build.Obj("Store", null, View.x, View.y, 1.5f, 1, 1);
 		store.AddComponent<Fade>();
-		Build.Plane("StoreBack", store, 0, 0, 0.1f, 16f, 10f);
+		Build.Sprite("StoreBackMesh", store, 0, 0, 0.1f, 16f, 10f, "Banner3", MeshCreator.Types.hor, false);
 		StoreList list = Build.Obj("StoreList", store, 0, 3, 0, 1, 1).AddComponent<StoreList>();
 		list.MoneyDigits = Build.Sprite("MoneyMesh", list.gameObject, 3, 0, 0, 1f, 0.8f, "0", MeshCreator.Types.textlarge, true);
 		list.BombDigits = Build.Sprite("BombsMesh", list.gameObject, -3, 0, 0, 1f, 0.8f, "0", MeshCreator.Types.textlarge, true);
@@ -82,8 +83,9 @@ public static class LevelScene
 
 		GameObject panelWin = Build.Obj("WinPanel", gm, View.x, View.y, 2, 1, 1);
 		Win win = panelWin.AddComponent<Win>();
+		Build.Sprite("WinBackMesh", panelWin, 0, 0, -0.1f, 12f, 10f, "Check", MeshCreator.Types.quad, false);
 		win.Title = Build.Sprite("TitleMesh", panelWin, 0, 4, 0, 1.2f, 1f, "0", MeshCreator.Types.textmedium, true);
-		win.LevelText = Build.Sprite("LevelMesh", panelWin, 0, 2.8f, 0, 0.8f, 0.8f, "0", MeshCreator.Types.textmedium, true);
+		win.LevelText = Build.Sprite("LevelMesh", panelWin, 0, 2.8f, 0, 0.8f, 0.8f, "0", MeshCreator.Types.textsmall, true);
 		win.ScoreText = Build.Sprite("ScoreMesh", panelWin, 0, 1.6f, 0, 0.8f, 0.8f, "0", MeshCreator.Types.textmedium, true);
 		win.CoinsText = Build.Sprite("CoinsMesh", panelWin, 0, 0.4f, 0, 0.8f, 0.8f, "0", MeshCreator.Types.textmedium, true);
 		buttons[0] = Build.Click("Replay", panelWin, 4.5f, -2, 0, 40, 0).gameObject;
@@ -99,7 +101,7 @@ public static class LevelScene
 		prefabs.Buttons = buttons;
 		prefabs._beam = BeamPrefab();
 		prefabs._bomb = new Bomb[] { BombPrefab("Bomb", BombID.Standart, 0.7f), BombPrefab("BigBomb", BombID.Super, 0.9f) };
-		prefabs.Explosion = new GameObject[] { ExplosionPrefab("explosion"), ExplosionPrefab("bigExplosion"), Host.Prefab("boom") };
+		prefabs.Explosion = new GameObject[] { ExplosionPrefab("explosion", 60), ExplosionPrefab("bigExplosion", 100), Host.Prefab("boom") };
 		prefabs.Explosion[2].AddComponent<AudioSource>().clip = Build.Silence("boom", 1f);
 		prefabs.Lines = new GameObject[] { Build.Plane("RedLineRight", Host.Prefab("lines"), 0, 0, 0, 0.1f, 16f), Build.Plane("RedLineLeft", Host.Prefab("lines"), 0, 0, 0, 0.1f, 16f) };
 		prefabs.Tutorials = new GameObject[3];
@@ -192,12 +194,13 @@ public static class LevelScene
 		return bomb;
 	}
 
-	static GameObject ExplosionPrefab(string name)
+	// its picture: MeshCreator's "explode" of the atlas (the Menu's Prefabs serves it while the level is built)
+	static GameObject ExplosionPrefab(string name, float scale)
 	{
 		GameObject go = Host.Prefab(name);
 		go.AddComponent<MeshFilter>();
 		go.AddComponent<Renderer>().material = Build.Atlas;
-		go.AddComponent<Explosion>();
+		go.AddComponent<Explosion>().SetMesh(5, new Rect(916, 545, 111, 112), scale, go);
 		return go;
 	}
 }

@@ -38,7 +38,7 @@ public static class MenuScene
 		Build.Click("Options", pages[1], -3, -1, 0, 0, 2);
 		Build.Click("Shop", pages[1], 0, -1, 0, 0, 3);
 		Build.Click("More", pages[1], 3, -1, 0, 0, 4);
-		Build.Click("ExitButton", pages[1], 0, -3, 0, 17, 0);
+		Build.Click("ExitButton", pages[1], 6, -4, 0, 17, 0);
 		GameObject coin = Build.Sprite("CoinMesh", pages[1], 0, 0, 0, 0.6f, 0.6f, "Coin", MeshCreator.Types.Easy, false);
 		coin.AddComponent<Allign>().Align = "leftdown";
 		coin.GetComponent<Allign>().form = coin;
@@ -70,7 +70,7 @@ public static class MenuScene
 		Build.Click("ToShop", pages[9], -2, -2, 0, 114, 0);
 		Build.Click("ToMap", pages[9], 2, -2, 0, 121, 0);
 
-		Build.Plane("FullBack", pages[11], 0, 0, -1, 10f, 7f);
+		Build.Sprite("FullBack", pages[11], 0, 0, -1, 10f, 7f, "0.1", MeshCreator.Types.ramka, false);
 		Build.Click("NoThanks", pages[11], -4, -2, -1.5f, 60, 0);
 		Build.Click("Offers", pages[11], 0, -2, -1.5f, 61, 0);
 		Build.Click("BuyFull", pages[11], 4, -2, -1.5f, 62, 0);
@@ -80,7 +80,7 @@ public static class MenuScene
 
 		GameObject exit = Build.Obj("ExitPanel", menu, -50, -1.6f, -2, 1, 1);
 		exit.AddComponent<Exit>();
-		Build.Plane("ExitBack", exit, 0, 0, 0.1f, 6f, 4f);
+		Build.Sprite("ExitBack", exit, 0, 0, 0.1f, 6f, 4f, "rtop", MeshCreator.Types.ramkahor, false);
 		Build.Click("No", exit, -1.5f, -1f, -0.1f, 18, 0);
 		Build.Click("Quit", exit, 1.5f, -1f, -0.1f, 19, 0);
 		Build.Click("RateApp", exit, -1.5f, 0.5f, -0.1f, 51, 0);
@@ -88,7 +88,7 @@ public static class MenuScene
 
 		GameObject rate = Build.Obj("RateDialog", menu, 0, 0, -3, 1, 1);
 		rate.AddComponent<Rate>();
-		Build.Plane("RateBack", rate, 0, 0, 0.1f, 6f, 4f);
+		Build.Sprite("RateBack", rate, 0, 0, 0.1f, 6f, 4f, "frame", MeshCreator.Types.window, false);
 		Build.Click("Later", rate, -1.5f, -1f, -0.1f, 65, 0);
 		Build.Click("RateNow", rate, 1.5f, -1f, -0.1f, 66, 0);
 

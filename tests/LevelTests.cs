@@ -192,6 +192,9 @@ public class LevelTests
 		Assert.Equal(0, GameManager._currentcoins);
 		Assert.Equal(50, MenuManager.Money);
 		Assert.Equal(0, MenuManager.Score[6, 0]);
+		Assert.True(Prefabs._Buttons[2].GetComponent<Buttonclick>().OFF);
+		Run.Tap("@NextLevel", 5);
+		Assert.Equal(1, GameManager._currentLevel);
 
 		Run.Tap("@Replay", 5);
 		ReadData.checkLeft = 1;

@@ -83,6 +83,7 @@ public class ShopTests
 		NewRun(300);
 		Run.Tap("@Start");
 		Run.Tap("@Play", 30);
+		Assert.Null(GameObject.Find("BuyPack1"));
 		Run.Tap("@StoreButton");
 		Assert.Equal(1, Fade.state);
 		Shows("300$", Prefabs._Buttons[12].GetComponent<StoreList>().MoneyDigits);

@@ -26,6 +26,7 @@ public class Win : MonoBehaviour {
 	}
 
 	public static void ShowWinMes (bool win, int level, int score, int coins) {
+		Prefabs._Buttons[2].GetComponent<Buttonclick>().OFF = !win;
 		Write(win ? "Level complete!" : "Level failed", _this.Title);
 		Write("Level " + level, _this.LevelText);
 		Write(score.ToString(), _this.ScoreText);
@@ -37,7 +38,7 @@ public class Win : MonoBehaviour {
 	}
 
 	static void Write (string text, GameObject GO) {
-		MeshCreator.SetMesh(text, GO, MeshCreator.Types.textmedium, Prefabs._GamePlayMaterials[5], false);
+		MeshCreator.SetMesh(text, GO, GO.GetComponent<MeshCreator>().TypeMesh, Prefabs._GamePlayMaterials[5], false);
 	}
 
 	public static void Hide () {
