@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using UnityEngine;
@@ -7,7 +8,8 @@ using UnityEngine;
 // each device event into the next frame (see README.md for the events).
 public static class Game
 {
-	public static void Start()
+	// components named here go on an object of their own before the first frame, as the editor runs a tool
+	public static void Start(params string[] components)
 	{
 		string folder = AppContext.BaseDirectory;
 		while (!Directory.Exists(Path.Combine(folder, "002_Assets", "src", "Assets"))) folder = Path.GetDirectoryName(folder);
@@ -18,6 +20,11 @@ public static class Game
 		Host.RegisterScene("Level", LevelScene.Create);
 		Host.LoadLevel("Menu");
 		OptimizationLoading.LoadLevelScene();
+		if (components.Length > 0)
+		{
+			GameObject tools = new GameObject("Tools");
+			foreach (string name in components) tools.AddComponent(name);
+		}
 		Host.Frame();
 	}
 
@@ -35,6 +42,7 @@ public static class Game
 			case "home": Host.Key(KeyCode.Home); break;
 			case "pause": Host.Pause(true); break;
 			case "resume": Host.Pause(false); break;
+			case "look": Look(); return;
 			case "orientation": Host.Orientation((DeviceOrientation)Enum.Parse(typeof(DeviceOrientation), w[1])); break;
 			case "wait":
 				for (int i = int.Parse(w[1]); i > 1 && !Host.QuitRequested; i--) Host.Frame();
@@ -42,6 +50,40 @@ public static class Game
 			default: Console.WriteLine("unknown event: " + line); return;
 		}
 		Host.Frame();
+	}
+
+	// what the screen shows: the active objects drawn with their centre in an enabled camera's view (a
+	// TextMesh with its text), then the counters, and in a level its dynamite and, once judged, its result
+	static void Look()
+	{
+		List<string> seen = new List<string>();
+		foreach (Component c in Host.components)
+		{
+			Renderer r = c as Renderer;
+			if (r == null || !r.enabled || !r.gameObject.activeInHierarchy || !InView(r.transform.position)) continue;
+			TextMesh text = r.GetComponent<TextMesh>();
+			seen.Add(text == null ? r.name : r.name + " \"" + text.text + "\"");
+		}
+		Console.WriteLine("screen: " + string.Join(", ", seen));
+		string counters = "coins " + MenuManager.Money + ", super dynamite " + MenuManager.Superbomb;
+		if (!MenuManager.IsMenuScene)
+		{
+			counters += ", location " + GameManager._currentLocation + " level " + GameManager._currentLevel + ", dynamite left " + BombManager.TotalStandartBombs + " standard " + BombManager.TotalSuperBombs + " super";
+			if (GameManager._currentProcess == ProcessBomb.Finish) counters += (GameManager.WinBool ? ", won" : ", lost") + ", score " + GameManager._currentscore + ", coins " + GameManager._currentcoins;
+		}
+		Console.WriteLine(counters);
+	}
+
+	static bool InView(Vector3 p)
+	{
+		foreach (Component c in Host.components)
+		{
+			Camera cam = c as Camera;
+			if (cam == null || !cam.enabled || !cam.gameObject.activeInHierarchy) continue;
+			Vector3 s = cam.WorldToScreenPoint(p);
+			if (s.x >= 0 && s.x <= Screen.width && s.y >= 0 && s.y <= Screen.height && s.z >= 0) return true;
+		}
+		return false;
 	}
 
 	// a screen point, or "@Name": the centre of the active object of that name, as the menu's camera

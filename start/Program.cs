@@ -1,11 +1,16 @@
 using System;
+using System.IO;
 using UnityEngine;
 
 static class Program
 {
-	static void Main()
+	// the arguments: components to put on an object of their own, as the editor runs a tool; the
+	// PlayerPrefs are kept between runs in a file beside the program
+	static void Main(string[] args)
 	{
-		Game.Start();
+		string prefs = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
+		PlayerPrefs.Read(prefs);
+		Game.Start(args);
 		string line;
 		while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
 		{
@@ -13,5 +18,6 @@ static class Program
 			catch (ArgumentException e) { Console.WriteLine(e.Message); }
 		}
 		Host.Quit();
+		PlayerPrefs.Write(prefs);
 	}
 }

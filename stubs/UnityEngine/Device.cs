@@ -102,7 +102,7 @@ namespace UnityEngine
 		public static void Quit() { Host.QuitRequested = true; }
 	}
 
-	// kept for the run
+	// kept for the run; the program keeps them between runs in a file, a line a key ("i" or "s", key, value)
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
@@ -114,6 +114,23 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { prefs[key] = value; }
 		public static void SetString(string key, string value) { prefs[key] = value; }
 		public static void DeleteAll() { prefs.Clear(); }
+
+		internal static void Read(string file)
+		{
+			if (!File.Exists(file)) return;
+			foreach (string line in File.ReadAllLines(file))
+			{
+				string[] p = line.Split('\t', 3);
+				prefs[p[1]] = p[0] == "i" ? (object)int.Parse(p[2]) : p[2];
+			}
+		}
+
+		internal static void Write(string file)
+		{
+			var lines = new List<string>();
+			foreach (var p in prefs) lines.Add((p.Value is int ? "i\t" : "s\t") + p.Key + "\t" + p.Value);
+			File.WriteAllLines(file, lines);
+		}
 	}
 
 	// a "jar:file://<dataPath>!/assets/<path>" address reads <dataPath>/StreamingAssets/<path>

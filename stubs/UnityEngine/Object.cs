@@ -96,9 +96,12 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T AddComponent<T>() where T : Component
+		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+		public Component AddComponent(string className) { return AddComponent(Type.GetType(className, true)); }
+
+		Component AddComponent(Type type)
 		{
-			T c = (T)Activator.CreateInstance(typeof(T), true);
+			Component c = (Component)Activator.CreateInstance(type, true);
 			Host.Attach(this, c);
 			Host.AwakeTree(this);
 			return c;
