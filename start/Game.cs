@@ -56,11 +56,14 @@ public static class Game
 	// TextMesh with its text), then the counters, and in a level its dynamite and, once judged, its result
 	static void Look()
 	{
+		List<Camera> cameras = new List<Camera>();
+		foreach (Component c in Host.components)
+			if (c is Camera && ((Camera)c).enabled && c.gameObject.activeInHierarchy) cameras.Add((Camera)c);
 		List<string> seen = new List<string>();
 		foreach (Component c in Host.components)
 		{
 			Renderer r = c as Renderer;
-			if (r == null || !r.enabled || !r.gameObject.activeInHierarchy || !InView(r.transform.position)) continue;
+			if (r == null || !r.enabled || !r.gameObject.activeInHierarchy || !InView(cameras, r.transform.position)) continue;
 			TextMesh text = r.GetComponent<TextMesh>();
 			seen.Add(text == null ? r.name : r.name + " \"" + text.text + "\"");
 		}
@@ -74,12 +77,10 @@ public static class Game
 		Console.WriteLine(counters);
 	}
 
-	static bool InView(Vector3 p)
+	static bool InView(List<Camera> cameras, Vector3 p)
 	{
-		foreach (Component c in Host.components)
+		foreach (Camera cam in cameras)
 		{
-			Camera cam = c as Camera;
-			if (cam == null || !cam.enabled || !cam.gameObject.activeInHierarchy) continue;
 			Vector3 s = cam.WorldToScreenPoint(p);
 			if (s.x >= 0 && s.x <= Screen.width && s.y >= 0 && s.y <= Screen.height && s.z >= 0) return true;
 		}
