@@ -51,6 +51,15 @@ public static class Build
 		return go;
 	}
 
+	// placed at a corner of the screen by its Allign
+	public static GameObject AlignTo(GameObject go, string align)
+	{
+		Allign a = go.AddComponent<Allign>();
+		a.Align = align;
+		a.form = go;
+		return go;
+	}
+
 	// a glow that pulses (Heart) between 0.8 and 1 of its size (with the defaults, 0.5, it never turns back)
 	public static Heart Pulse(GameObject go)
 	{

@@ -56,8 +56,8 @@ public static class LevelScene
 		MakeButton("ResetButton", hud, 4, "restart_button.png", "rightdown");
 		MakeButton("SelectButton", hud, 9, "circle", "rightup");
 		MakeButton("StoreButton", hud, 13, "shop", "").transform.position = new Vector3(View.x, 14f, 1);
-		AlignTo(DigitsAt(hud, "_money", 0, 0), "leftUp");
-		AlignTo(Build.Sprite("CoinMesh", hud, 0, 0, 1, 0.8f, 0.8f, "Coin", MeshCreator.Types.Easy, false), "leftDown");
+		Build.AlignTo(DigitsAt(hud, "_money", 0, 0), "leftUp");
+		Build.AlignTo(Build.Sprite("CoinMesh", hud, 0, 0, 1, 0.8f, 0.8f, "Coin", MeshCreator.Types.Easy, false), "leftDown");
 
 		GameObject panel = buttons[8] = Build.Obj("Panel", gm, -1.638109f, 3.509604f, 0.5073027f, 1, 1);
 		buttons[9] = Dynamite("StandardBomb", panel, 2, "_right", new Vector3(10.4f, -3.2f, 1), new Vector3(11.9f, -3.16f, 1.1f), new Vector3(9.6f, -3.47f, 1.1f));
@@ -137,13 +137,6 @@ public static class LevelScene
 		GameObject go = Build.Sprite(id, parent, x, y, 1, 0.8f, 0.8f, "0", MeshCreator.Types.textlarge, true);
 		go.AddComponent<Digits>().IDs = id;
 		return go;
-	}
-
-	static void AlignTo(GameObject go, string align)
-	{
-		Allign a = go.AddComponent<Allign>();
-		a.Align = align;
-		a.form = go;
 	}
 
 	static GameObject MakeButton(string name, GameObject parent, int id, string sprite, string align)

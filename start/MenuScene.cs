@@ -39,13 +39,8 @@ public static class MenuScene
 		Build.Click("Shop", pages[1], 0, -1, 0, 0, 3);
 		Build.Click("More", pages[1], 3, -1, 0, 0, 4);
 		Build.Click("ExitButton", pages[1], 6, -4, 0, 17, 0);
-		GameObject coin = Build.Sprite("CoinMesh", pages[1], 0, 0, 0, 0.6f, 0.6f, "Coin", MeshCreator.Types.Easy, false);
-		coin.AddComponent<Allign>().Align = "leftdown";
-		coin.GetComponent<Allign>().form = coin;
-		GameObject ads = Build.Sprite("AdsMesh", pages[1], 0, 0, 0, 0.6f, 0.6f, "Ads_icon", MeshCreator.Types.Easy, false);
-		ads.AddComponent<Allign>().Align = "leftup";
-		ads.GetComponent<Allign>().form = ads;
-		ads.AddComponent<Autodestroy>();
+		Build.AlignTo(Build.Sprite("CoinMesh", pages[1], 0, 0, 0, 0.6f, 0.6f, "Coin", MeshCreator.Types.Easy, false), "leftdown");
+		Build.AlignTo(Build.Sprite("AdsMesh", pages[1], 0, 0, 0, 0.6f, 0.6f, "Ads_icon", MeshCreator.Types.Easy, false), "leftup").AddComponent<Autodestroy>();
 		Build.Sprite("BackMesh", pages[1], 6, 4, 0, 0.6f, 0.6f, "back.png", MeshCreator.Types.plistData, false);
 
 		Options(pages[2]);
