@@ -192,8 +192,10 @@ public class LevelTests
 		Assert.Equal(0, GameManager._currentcoins);
 		Assert.Equal(50, MenuManager.Money);
 		Assert.Equal(0, MenuManager.Score[6, 0]);
-		Assert.True(Prefabs._Buttons[2].GetComponent<Buttonclick>().OFF);
-		Run.Tap("@NextLevel", 5);
+		Run.Tap("@ToStore", 10);
+		Run.Tap("@CloseStore", 10);
+		Vector3 next = Prefabs.MainCamera.WorldToScreenPoint(Prefabs._Buttons[2].transform.position);
+		Run.Tap(next.x + " " + next.y, 5);
 		Assert.Equal(1, GameManager._currentLevel);
 
 		Run.Tap("@Replay", 5);

@@ -26,7 +26,7 @@ public class Win : MonoBehaviour {
 	}
 
 	public static void ShowWinMes (bool win, int level, int score, int coins) {
-		Prefabs._Buttons[2].GetComponent<Buttonclick>().OFF = !win;
+		Prefabs._Buttons[2].active = win;
 		Write(win ? "Level complete!" : "Level failed", _this.Title);
 		Write("Level " + level, _this.LevelText);
 		Write(score.ToString(), _this.ScoreText);
