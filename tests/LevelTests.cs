@@ -25,7 +25,12 @@ public class LevelTests
 
 	static string At(Vector2 world)
 	{
-		Vector3 p = Prefabs.WorldCamera.WorldToScreenPoint(world);
+		return At(Prefabs.WorldCamera, world);
+	}
+
+	static string At(Camera camera, Vector3 world)
+	{
+		Vector3 p = camera.WorldToScreenPoint(world);
 		return p.x + " " + p.y;
 	}
 
@@ -194,8 +199,7 @@ public class LevelTests
 		Assert.Equal(0, MenuManager.Score[6, 0]);
 		Run.Tap("@ToStore", 10);
 		Run.Tap("@CloseStore", 10);
-		Vector3 next = Prefabs.MainCamera.WorldToScreenPoint(Prefabs._Buttons[2].transform.position);
-		Run.Tap(next.x + " " + next.y, 5);
+		Run.Tap(At(Prefabs.MainCamera, Prefabs._Buttons[2].transform.position), 5);
 		Assert.Equal(1, GameManager._currentLevel);
 
 		Run.Tap("@Replay", 5);
