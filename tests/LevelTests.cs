@@ -235,7 +235,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void ResetPutsTheSameBombsBackAfterFiringAndNoneBefore()
+	public void ResetPutsTheSameBombsBackAfterFiringAndNoneBeforeOrOnAnotherLevel()
 	{
 		OpenFirstLevel();
 		PlaceOn(0, 0.5f);
@@ -252,6 +252,12 @@ public class LevelTests
 		Assert.Equal(placed, GameManager.allBombs[0].transform.position);
 		Assert.Equal(1, BombManager.TotalStandartBombs);
 		Assert.Equal(1, Digits.rightint);
+
+		Run.Tap("@HomeButton", 30);
+		Run.Tap("@L3Mesh", 10);
+		Assert.Equal(3, GameManager._currentLevel);
+		Assert.Null(GameManager.allBombs[0]);
+		Assert.Equal(ReadData.dynamitesCount, Digits.rightint);
 		Assert.Equal(0, Host.Errors);
 	}
 
