@@ -186,6 +186,9 @@ public class MenuTests
 		ToMap();
 		Run.Events("back", "wait 30");
 		Assert.True(Shown(6));
+		Run.Tap("@PlayCity", 30);
+		Assert.True(Shown(8));
+		Run.Events("back", "wait 30");
 		Planet earth = MenuManager.elements[6].GetComponent<Planet>();
 		Run.Tap("@CityZone2", 30);
 		Assert.Equal(2, earth.Activecity);
@@ -227,7 +230,7 @@ public class MenuTests
 		Run.Tap("@EarthButton");
 		Assert.True(MenuManager.citiesActive[1]);
 		Assert.True(GameObject.Find("CityIcon1"));
-		Assert.Equal("1;1;1;0;1;1;0;0;0;0;", PlayerPrefs.GetString("EnableCity").Substring(0, 20));
+		Assert.Equal("1;1;1;0;1;1;1;0;1;0;", PlayerPrefs.GetString("EnableCity").Substring(0, 20));
 		Assert.Equal(0, Host.Errors);
 	}
 

@@ -139,11 +139,11 @@ public class MenuManager : MonoBehaviour
 		_this._currentFadeFlash = FadeFlash.STOP;
 
 		Restart();
+		LoadPrefsCity();
 		
 		if (Version) {
 			LoadPrefsScore(6);
 			LoadPrefsScore(8);
-			LoadPrefsCity();
 			bool done = true;
 			for (int ix = 0; ix < 15; ix++) {
 				if (Score[6, ix] == 0)
