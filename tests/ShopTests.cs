@@ -124,18 +124,21 @@ public class ShopTests
 		Assert.Equal(0, Host.Errors);
 	}
 
-	// Message 2 puts the sale on, its buttons buy at the sale's prices, button 15 ends it
+	// Message 2 puts the sale on, its buttons buy at the sale's prices (a super bomb on a beam stays counted), button 15 ends it
 	[Fact]
 	public void TheSaleMessageSellsCheaperUntilNoThanks()
 	{
 		NewRun(300);
 		Run.Tap("@Start");
 		Run.Tap("@Play", 30);
+		Run.Tap("@SuperBomb", 3);
+		Run.Events("down 419 164", "wait 3", "up", "wait 2");
 		Message.Show(2);
 		Run.Events("wait 20");
 		Run.Tap("@Buy3");
 		Assert.Equal(100, MenuManager.Money);
 		Assert.Equal(7, MenuManager.Superbomb);
+		Assert.Equal(6, BombManager.TotalSuperBombs);
 		Shows("100$", Message._childrens[0]);
 		Run.Tap("@NoSale", 40);
 		Assert.Null(GameObject.Find("NoSale"));

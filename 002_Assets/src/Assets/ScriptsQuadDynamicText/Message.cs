@@ -54,6 +54,7 @@ public class Message : MonoBehaviour {
 			_childrens = GO.GetComponent<Message>().childrens;
 			UpdateMoneyBanner();
 			ButtonBuy.SaleTime(true);
+			GameManager.usedsuperbomb = MenuManager.Superbomb - BombManager.TotalSuperBombs;
 			}
 		if(Number == 3){	                                               //Игра завершена
 			_childrens = GO.GetComponent<Message>().childrens;
