@@ -14,6 +14,7 @@ public static class MenuScene
 
 		Prefabs prefabs = menu.AddComponent<Prefabs>();
 		prefabs.FlashPlanes = new GameObject[] { Build.Plane("FlashPlaneMenu", menu, 0, 0, -9.5f, 20f, 12f) };
+		prefabs.FlashPlanes[0].active = false; // up only while a page changes, as MenuManager puts it up and away
 		prefabs._PlistFile = Build.Plists;
 		prefabs.GamePlayMaterials = new Material[] { null, null, null, null, null, Build.Atlas };
 		prefabs.TextCities = Build.TextCities;
