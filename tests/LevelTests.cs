@@ -34,7 +34,7 @@ public class LevelTests
 		return p.x + " " + p.y;
 	}
 
-	static void PlaceOn(int beam, float along)
+	internal static void PlaceOn(int beam, float along)
 	{
 		Run.Events("down " + At(GameManager._beams[beam].At(along)), "wait 3", "up", "wait 2");
 	}

@@ -132,7 +132,7 @@ public class ShopTests
 		Run.Tap("@Start");
 		Run.Tap("@Play", 30);
 		Run.Tap("@SuperBomb", 3);
-		Run.Events("down 419 164", "wait 3", "up", "wait 2");
+		LevelTests.PlaceOn(0, 0);
 		Message.Show(2);
 		Run.Events("wait 20");
 		Run.Tap("@Buy3");
