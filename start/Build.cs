@@ -60,7 +60,7 @@ public static class Build
 		return go;
 	}
 
-	// a glow that pulses (Heart) between 0.8 and 1 of its size (with the defaults, 0.5, it never turns back)
+	// a glow that pulses (Heart) between 0.8 and 1 of its size
 	public static Heart Pulse(GameObject go)
 	{
 		Heart heart = go.AddComponent<Heart>();

@@ -106,6 +106,25 @@ public class LevelTests
 		Assert.Equal(0, Host.Errors);
 	}
 
+	// the ray's hits come in any order: the beam's zone behind another collider still takes the finger;
+	// a touch is checked whatever the length of the buttons' list
+	[Fact]
+	public void AFingerFindsTheBeamBehindAnotherCollider()
+	{
+		OpenFirstLevel();
+		Beam column = GameManager._beams[0];
+		GameObject pane = new GameObject("Pane");
+		pane.transform.position = column.transform.position + new Vector3(0, 0, 1);
+		pane.transform.localScale = new Vector3(3, 10, 1);
+		pane.AddComponent<BoxCollider>();
+		PlaceOn(0, 0);
+		Assert.Equal(0, GameManager.allBombs[0].currentIDBeam);
+		((Prefabs)Object.FindObjectOfType(typeof(Prefabs))).Buttons = new GameObject[10];
+		Assert.Equal(10, Prefabs._Buttons.Length);
+		Assert.False(ScreenEngine.CheckCollisionFinger(0, pane, false, false, false, false));
+		Assert.Equal(0, Host.Errors);
+	}
+
 	[Fact]
 	public void MetalTakesNoDynamiteAndFireWantsSome()
 	{

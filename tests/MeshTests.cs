@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -18,6 +19,15 @@ public class MeshTests
 		Run.Tap("@Start");
 		Run.Tap("@Play");
 		Run.Events("wait 5");
+	}
+
+	// the device's culture writes 0,5 for a half (German)
+	static void WithADecimalComma(System.Action act)
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try { act(); }
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	// an object that MeshCreator draws only when called, as the scripts' own (Nostart)
@@ -76,6 +86,9 @@ public class MeshTests
 		Vector2[] uv = MeshOf(go).uv;
 		Near(x / A, 1 - (y + height) / A, uv[0]);
 		Near((x + width) / A, 1 - y / A, uv[3]);
+		MeshCreator.SetMesh("", go, size, Build.Atlas, false, MeshCreator.EAlignText.center);
+		MeshCreator.SetMesh("", go, size, Build.Atlas, false, MeshCreator.EAlignText.right);
+		Assert.Empty(MeshOf(go).vertices);
 	}
 
 	// sprites by name (Easy), by city (city_N: MeshCreator's City table) and mirrored (EasyMir)
@@ -99,7 +112,8 @@ public class MeshTests
 	}
 
 	// a frame's border: ramka by its width (x; y in proportion) or, named, 24 pixels of the screen
-	// (30 x 32 pixels a unit), the 24-pixel border of the atlas' Ramka (2, 2, 30, 511); window 0.12
+	// (30 x 32 pixels a unit), the 24-pixel border of the atlas' Ramka (2, 2, 30, 511); window 0.12;
+	// the width as written, whatever the device's decimal separator
 	[Theory]
 	[InlineData(MeshCreator.Types.ramka, "0.1", 6, -0.4f, -0.3f, 26 / A, 1 - 489 / A)]
 	[InlineData(MeshCreator.Types.ramka, "frame", 6, -0.3f, -0.125f, 26 / A, 1 - 489 / A)]
@@ -108,7 +122,7 @@ public class MeshTests
 	{
 		Run.New();
 		GameObject go = Quad(4, 2);
-		MeshCreator.SetMesh(width, go, type, Build.Atlas, false);
+		WithADecimalComma(() => MeshCreator.SetMesh(width, go, type, Build.Atlas, false));
 		Near(x, y, MeshOf(go).vertices[corner]);
 		Near(u, v, MeshOf(go).uv[corner]);
 	}
@@ -132,7 +146,8 @@ public class MeshTests
 		Assert.Equal(0.25f, GameObject.Find("Play").renderer.material.color.a);
 	}
 
-	// MeshMaker: mirrored UVs of a rect of material 5, scaled to its size over the texture's
+	// MeshMaker: mirrored UVs of a rect of material 5, scaled to its size over the texture's; x over
+	// the texture's width, y over its height
 	[Fact]
 	public void MeshMakerCutsAndChangesARect()
 	{
@@ -148,6 +163,11 @@ public class MeshTests
 		Near(906 / A, 1 - 770 / A, MeshOf(home.gameObject).uv[0]);
 		Near(795 / A, 1 - 658 / A, MeshOf(home.gameObject).uv[3]);
 		Near(111 / 1024f, home.transform.localScale.x);
+		Prefabs._GamePlayMaterials[0].mainTexture = new Texture2D(256, 512);
+		home.SetMesh(0, new Rect(64, 128, 32, 64), 1, home.gameObject);
+		Near(96 / 256f, 1 - 192 / 512f, MeshOf(home.gameObject).uv[0]);
+		home.ChangeUV(new Rect(0, 256, 32, 64), 1, home.gameObject);
+		Near(0, 1 - 256 / 512f, MeshOf(home.gameObject).uv[3]);
 	}
 
 	// the editor's tool on an object of its own: F8.plist's frames, positions then widths
@@ -200,7 +220,8 @@ public class MeshTests
 		Assert.Equal(0, Host.Errors);
 	}
 
-	// PlayGlow (2.4 x 1.2, ampl 0.8, speed 1: 1/30 a frame) shrinks below 1.92, grows past 2.4
+	// PlayGlow (2.4 x 1.2, ampl 0.8, speed 1: 1/30 a frame) shrinks below 1.92, grows past 2.4; with the
+	// defaults (ampl 0.5, speed 10: 1/3 a frame) a glow of 3 stops short of 1.5 and turns back
 	[Fact]
 	public void TheHeartPulses()
 	{
@@ -217,6 +238,13 @@ public class MeshTests
 		}
 		Assert.InRange(min, 1.92f - 1 / 30f, 1.92f);
 		Assert.InRange(max, 2.4f, 2.4f + 1 / 30f);
+		Transform plain = new GameObject("Pulse").transform;
+		plain.localScale = new Vector3(3, 3, 1);
+		plain.gameObject.AddComponent<Heart>();
+		Run.Events("wait 5");
+		Assert.True(plain.localScale.x < 2);
+		Run.Events("wait 5");
+		Assert.True(plain.localScale.x > 2.5f);
 		Heart.Pause(false);
 		float held = glow.localScale.x;
 		Run.Events("wait 5");
@@ -290,12 +318,13 @@ public class MeshTests
 		Assert.True(ads);
 	}
 
-	// the Android readers read the package's assets through jar:file://<dataPath>!/assets/
+	// the Android readers read the package's assets through jar:file://<dataPath>!/assets/; the level's
+	// numbers as written, on a device whose decimal separator is a comma
 	[Fact]
 	public void TheLevelFileIsReadThroughTheAndroidReader()
 	{
 		Run.New();
-		OpenFirstLevel();
+		WithADecimalComma(OpenFirstLevel);
 		Assert.Equal(3, ReadData.CountBox);
 		Assert.Equal(2, ReadData.dynamitesCount);
 		Assert.Equal(11.2473f, ReadData.heightP);

@@ -90,7 +90,7 @@ public class BannerControl : MonoBehaviour
 		}
 		if (Del)
 		{
-			if (Advertisementflag != Status.Free || Advertisementflag != Status.Busy)
+			if (Advertisementflag != Status.Free && Advertisementflag != Status.Busy)
 			{
 				Advertisementflag = Status.Busy;
 				t1 = Time.realtimeSinceStartup;

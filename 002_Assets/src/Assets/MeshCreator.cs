@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class MeshCreator : MonoBehaviour
 {
@@ -1385,7 +1386,7 @@ public class MeshCreator : MonoBehaviour
 
     private static void Text(MeshCreator MCr, string text, int size, GameObject GO, Material _mat, EAlignText _Aligntext)
     {
-			float[] letterOffset = new float[200];
+			float[] letterOffset = new float[text.Length * 2];
 			int num = 0;
 			float num2 = 0f;
 			
@@ -1406,6 +1407,14 @@ public class MeshCreator : MonoBehaviour
 				if (c == '$' && size == 1)
 				{
 					FontHeight = 62f;
+				}
+				if (c == '\'' && size == 2)
+				{
+					FontHeight = 119f;
+				}
+				if (c != '\'' && size == 2)
+				{
+					FontHeight = 64f;
 				}
 				letterOffset[i * 2] = num2;
 				num = MeshCreator.letterSelect(c, size);
@@ -1433,13 +1442,13 @@ public class MeshCreator : MonoBehaviour
 			int[] array4 = new int[text.Length * 6];
 			Vector2[] uv = new Vector2[text.Length * 4];
 
-			if (_Aligntext == MeshCreator.EAlignText.center)
+			if (_Aligntext == MeshCreator.EAlignText.center && text.Length > 0)
 			{MeshCreator.center = letterOffset[2 * text.Length - 1] / 2f;}
 			
 			if (_Aligntext == MeshCreator.EAlignText.left)
 			{MeshCreator.center = 0f;}
 			
-			if (_Aligntext == MeshCreator.EAlignText.right)
+			if (_Aligntext == MeshCreator.EAlignText.right && text.Length > 0)
 			{MeshCreator.center = letterOffset[2 * text.Length - 1] ;}
 			
 			for (int j = 0; j < text.Length; j++)
@@ -1486,10 +1495,10 @@ public class MeshCreator : MonoBehaviour
 				}
 				else
 				{
-					num3 = 2 / _mat.mainTexture.width ;
-					num4 = 170 / _mat.mainTexture.height ;
-					num5 = 3 / _mat.mainTexture.width ;
-					num6 = 171 / _mat.mainTexture.height ;
+					num3 = 2f / _mat.mainTexture.width ;
+					num4 = 170f / _mat.mainTexture.height ;
+					num5 = 3f / _mat.mainTexture.width ;
+					num6 = 171f / _mat.mainTexture.height ;
 				}
 				uv[j * 4] = new Vector2(num3, 1f - num6);
 				uv[j * 4 + 1] = new Vector2(num5, 1f - num6);
@@ -1773,7 +1782,7 @@ public class MeshCreator : MonoBehaviour
 				}
 			else
 				{
-				MeshCreator.RamkaQuadr(MeshCreator._thisCr, float.Parse(Parametr), GO, _mat);
+				MeshCreator.RamkaQuadr(MeshCreator._thisCr, float.Parse(Parametr, CultureInfo.InvariantCulture), GO, _mat);
 				}
       }
       if (_TypeMesh == MeshCreator.Types.ramkahor)

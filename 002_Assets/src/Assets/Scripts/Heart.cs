@@ -31,6 +31,10 @@ public class Heart : MonoBehaviour {
                     v3.y -= speed * Time.deltaTime;
                     v3.x -= speed * Time.deltaTime;
                 }
+                else
+                {
+                    flag = false;
+                }
 
             }
             else

@@ -125,6 +125,7 @@ public class Message : MonoBehaviour {
 			_hide = false;
 			MenuManager.Fade(GO, _scale);
 			Destroy(GO);
+			Destroy(BackPlane.renderer.material);
 			Destroy (BackPlane);
 			MagnifyingGlass.Allow(true);
 			}

@@ -22,7 +22,7 @@ public class Parser : MonoBehaviour {
 		w = abs.IndexOf(Templates1[0]);
 		if(i == -1) break;
 		abs1 = abs.Substring(i + Templates[0].Length, w - (i + Templates[0].Length));
-		abs = abs.Remove(1, w + Templates1[0].Length);
+		abs = abs.Remove(0, w + Templates1[0].Length);
 		SplitLine.Add(abs1);
 		w = abs.IndexOf(Templates[0]);
 		if(w == -1) w = abs.IndexOf("/plist");

@@ -174,10 +174,10 @@ public class ScreenEngine : MonoBehaviour {
 		}
 		hits = Physics.RaycastAll(ray, 100f);
 		GameObject[] selected = new GameObject[hits.Length];
-		
+		int zones = 0;
 		for(int i=0;i<hits.Length;i++){
 			if(hits[i].transform.gameObject.GetComponent<TouchBeamZone>()) {
-				selected[i] = hits[i].transform.gameObject;
+				selected[zones++] = hits[i].transform.gameObject;
 			}
 		}
 
@@ -323,7 +323,7 @@ public class ScreenEngine : MonoBehaviour {
 		int playercount = 0;
 		helpvar = false;
 
-		if(Prefabs._Buttons.Length > 8) {
+		if(Prefabs._Buttons.Length > 10) {
 			if(colliders == Prefabs._Buttons[10] || colliders == Prefabs._Buttons[9])
 				ItsAMesh = false;
 		}

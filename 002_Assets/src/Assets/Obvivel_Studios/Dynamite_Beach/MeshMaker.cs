@@ -19,13 +19,14 @@ public class MeshMaker : MonoBehaviour
 		TextureID = Textureid;
 		
 		float XMax = Prefabs._GamePlayMaterials[TextureID].mainTexture.width;
+		float YMax = Prefabs._GamePlayMaterials[TextureID].mainTexture.height;
 		
 		obj.GetComponent<MeshFilter>().mesh.Clear();
 		Mesh mesh = obj.GetComponent<MeshFilter>().mesh;
 		
 		obj.renderer.material = Prefabs._GamePlayMaterials[TextureID];
 		
-				newUV = new Vector2[]{new Vector2( (_rect.x/XMax)+_rect.width/XMax,1f-_rect.y/XMax-_rect.height/XMax),new Vector2((_rect.x/XMax),1f-_rect.y/XMax-_rect.height/XMax),new Vector2((_rect.x/XMax)+_rect.width/XMax,1-(_rect.y/XMax)),new Vector2((_rect.x/XMax),1-(_rect.y/XMax))};
+				newUV = new Vector2[]{new Vector2( (_rect.x/XMax)+_rect.width/XMax,1f-_rect.y/YMax-_rect.height/YMax),new Vector2((_rect.x/XMax),1f-_rect.y/YMax-_rect.height/YMax),new Vector2((_rect.x/XMax)+_rect.width/XMax,1-(_rect.y/YMax)),new Vector2((_rect.x/XMax),1-(_rect.y/YMax))};
 		
 		obj.transform.localScale = new Vector3(_rect.width/Prefabs._GamePlayMaterials[TextureID].mainTexture.width*_scale,_rect.height/Prefabs._GamePlayMaterials[TextureID].mainTexture.height*_scale,1);
 		
@@ -46,10 +47,11 @@ public class MeshMaker : MonoBehaviour
 	{
 		
 		float XMax = Prefabs._GamePlayMaterials[TextureID].mainTexture.width;
+		float YMax = Prefabs._GamePlayMaterials[TextureID].mainTexture.height;
 		
 		obj.transform.localScale = new Vector3(_rect.width/Prefabs._GamePlayMaterials[TextureID].mainTexture.width*_scale,_rect.height/Prefabs._GamePlayMaterials[TextureID].mainTexture.height*_scale,1);
 		
-		 newUV = new Vector2[]{new Vector2( (_rect.x/XMax)+_rect.width/XMax,1f-_rect.y/XMax-_rect.height/XMax),new Vector2((_rect.x/XMax),1f-_rect.y/XMax-_rect.height/XMax),new Vector2((_rect.x/XMax)+_rect.width/XMax,1-(_rect.y/XMax)),new Vector2((_rect.x/XMax),1-(_rect.y/XMax))};
+		 newUV = new Vector2[]{new Vector2( (_rect.x/XMax)+_rect.width/XMax,1f-_rect.y/YMax-_rect.height/YMax),new Vector2((_rect.x/XMax),1f-_rect.y/YMax-_rect.height/YMax),new Vector2((_rect.x/XMax)+_rect.width/XMax,1-(_rect.y/YMax)),new Vector2((_rect.x/XMax),1-(_rect.y/YMax))};
 		obj.GetComponent<MeshFilter>().mesh.uv = newUV;
 	}
 	

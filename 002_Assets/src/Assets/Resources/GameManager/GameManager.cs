@@ -455,7 +455,7 @@ public class GameManager : MonoBehaviour
                     WinEvent(true);
                 }
 
-                if (GameTimer > 2f && !timerokActive)
+                else if (GameTimer > 2f && !timerokActive)
                 {
                     timerok += Time.deltaTime;
                     if (_delta > 0.01f)

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using System.Globalization;
 
 
 public class ReadData : MonoBehaviour
@@ -72,11 +73,11 @@ public class ReadData : MonoBehaviour
 				
 				ID[Number] = Number;
 				_material[Number] = strs[i * (NumberOfField*2) + (1)].Replace('\r'.ToString(), string.Empty);
-				_angle[Number] = float.Parse(strs[i * (NumberOfField*2) + (3)]);
-				_height[Number] = float.Parse(strs[i * (NumberOfField*2) + (5)]);
-				_width[Number] =float.Parse(strs[i * (NumberOfField*2) + (7)]);
-				startX[Number] =float.Parse(strs[i * (NumberOfField*2) + (9)]);
-				startY[Number] =float.Parse(strs[i * (NumberOfField*2) + (11)]);
+				_angle[Number] = float.Parse(strs[i * (NumberOfField*2) + (3)], CultureInfo.InvariantCulture);
+				_height[Number] = float.Parse(strs[i * (NumberOfField*2) + (5)], CultureInfo.InvariantCulture);
+				_width[Number] =float.Parse(strs[i * (NumberOfField*2) + (7)], CultureInfo.InvariantCulture);
+				startX[Number] =float.Parse(strs[i * (NumberOfField*2) + (9)], CultureInfo.InvariantCulture);
+				startY[Number] =float.Parse(strs[i * (NumberOfField*2) + (11)], CultureInfo.InvariantCulture);
 				
 			}
 		}
@@ -93,11 +94,11 @@ public class ReadData : MonoBehaviour
 				char[] delimiterChars = { '=', ',', '\n' };
 				string[] words = parsStr.Split(delimiterChars);
                 
-				heightP=float.Parse(words[1]);
-				right=float.Parse(words[3]);
-				checkRight=float.Parse(words[5]);
-				left=float.Parse(words[7]);
-				checkLeft=float.Parse(words[9]);
+				heightP=float.Parse(words[1], CultureInfo.InvariantCulture);
+				right=float.Parse(words[3], CultureInfo.InvariantCulture);
+				checkRight=float.Parse(words[5], CultureInfo.InvariantCulture);
+				left=float.Parse(words[7], CultureInfo.InvariantCulture);
+				checkLeft=float.Parse(words[9], CultureInfo.InvariantCulture);
 				
 			}
 			if (strs2[n].IndexOf("dynamitesCount") >= 0)
@@ -109,12 +110,12 @@ public class ReadData : MonoBehaviour
 			if (strs2[n].IndexOf("scale") >= 0)
 			{
 			
-			_scaleLevel=float.Parse(strs2[n + 1]);
+			_scaleLevel=float.Parse(strs2[n + 1], CultureInfo.InvariantCulture);
 			}
 			if (strs2[n].IndexOf("LevelHeigth") >= 0)
 			{
 			
-			_LevelHeigth=float.Parse(strs2[n + 1]);
+			_LevelHeigth=float.Parse(strs2[n + 1], CultureInfo.InvariantCulture);
 			
 			}
 			
