@@ -1,34 +1,34 @@
-[global::System.Serializable]
-public class RotateScreen2 : global::UnityEngine.MonoBehaviour
+using UnityEngine;
+
+public class RotateScreen2 : MonoBehaviour
 {
-    public RotateScreen2() {}
-    public virtual void Awake()
+    void Awake()
     {
-        global::UnityEngine.iPhoneKeyboard.hideInput = true;
-        global::UnityEngine.Screen.orientation = global::UnityEngine.ScreenOrientation.LandscapeLeft;
-        global::UnityEngine.Object.DontDestroyOnLoad(((global::UnityEngine.Object)(this.gameObject)));
-        int or = ((int)global::UnityEngine.Screen.orientation);
-        int dor = ((int)global::UnityEngine.Input.deviceOrientation);
+        iPhoneKeyboard.hideInput = true;
+        Screen.orientation = ScreenOrientation.LandscapeLeft;
+        DontDestroyOnLoad(gameObject);
+        int or = (int)Screen.orientation;
+        int dor = (int)Input.deviceOrientation;
         if(or != dor)
         {
             // Use Landscape 'Auto Rotate' orientations
-            if(dor == ((int)global::UnityEngine.ScreenOrientation.LandscapeLeft) || dor == ((int)global::UnityEngine.ScreenOrientation.LandscapeRight))
-                global::UnityEngine.Screen.orientation = (global::UnityEngine.ScreenOrientation)dor;
+            if(dor == (int)ScreenOrientation.LandscapeLeft || dor == (int)ScreenOrientation.LandscapeRight)
+                Screen.orientation = (ScreenOrientation)dor;
             else
-                global::UnityEngine.Screen.orientation = global::UnityEngine.ScreenOrientation.LandscapeLeft;
+                Screen.orientation = ScreenOrientation.LandscapeLeft;
         }
     }
 
-    public virtual void Update()
+    void Update()
     {
         // Use Landscape 'Auto Rotate' orientations
-        int or = ((int)global::UnityEngine.Screen.orientation);
-        int dor = ((int)global::UnityEngine.Input.deviceOrientation);
+        int or = (int)Screen.orientation;
+        int dor = (int)Input.deviceOrientation;
         if(or != dor)
         {
             // Use Landscape 'Auto Rotate' orientations
-            if(dor == ((int)global::UnityEngine.ScreenOrientation.LandscapeLeft) || dor == ((int)global::UnityEngine.ScreenOrientation.LandscapeRight))
-                global::UnityEngine.Screen.orientation = (global::UnityEngine.ScreenOrientation)dor;
+            if(dor == (int)ScreenOrientation.LandscapeLeft || dor == (int)ScreenOrientation.LandscapeRight)
+                Screen.orientation = (ScreenOrientation)dor;
         }
     }
 }

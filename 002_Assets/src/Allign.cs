@@ -11,27 +11,27 @@ public class Allign : MonoBehaviour
 
 	public void AlignButton()
 	{
-		TempZ = base.transform.position.z;
+		TempZ = transform.position.z;
 		if (MenuManager.IsMenuScene)
 		{
 			if (Align == "leftup")
 			{
-				base.transform.position = Camera.main.ScreenToWorldPoint(new Vector2(0f, (float)Screen.height));
-				base.transform.position = new Vector3(base.transform.position.x + form.transform.localScale.x / 2f, base.transform.position.y - form.transform.localScale.y / 2f, TempZ);
+				transform.position = Camera.main.ScreenToWorldPoint(new Vector2(0f, Screen.height));
+				transform.position = new Vector3(transform.position.x + form.transform.localScale.x / 2f, transform.position.y - form.transform.localScale.y / 2f, TempZ);
 			}
 			else if (Align == "leftdown")
 			{
-				base.transform.position = Camera.main.ScreenToWorldPoint(new Vector2(0f, 0f));
-				base.transform.position = new Vector3(base.transform.position.x + form.transform.localScale.x / 2f, base.transform.position.y + form.transform.localScale.y / 2f, TempZ);
+				transform.position = Camera.main.ScreenToWorldPoint(new Vector2(0f, 0f));
+				transform.position = new Vector3(transform.position.x + form.transform.localScale.x / 2f, transform.position.y + form.transform.localScale.y / 2f, TempZ);
 			}
 		}
 		else if (Align == "leftUp")
 		{
-			base.transform.position = new Vector3(ScreenEngine.CameraSizeXY2.x - form.transform.localScale.x / 2f - 0.2f, ScreenEngine.CameraSizeXY1.y - form.transform.localScale.y / 2f, TempZ);
+			transform.position = new Vector3(ScreenEngine.CameraSizeXY2.x - form.transform.localScale.x / 2f - 0.2f, ScreenEngine.CameraSizeXY1.y - form.transform.localScale.y / 2f, TempZ);
 		}
 		else if (Align == "leftDown")
 		{
-			base.transform.position = new Vector3(ScreenEngine.CameraSizeXY2.x - form.transform.localScale.x / 2f, ScreenEngine.CameraSizeXY2.y + form.transform.localScale.y / 2f, TempZ);
+			transform.position = new Vector3(ScreenEngine.CameraSizeXY2.x - form.transform.localScale.x / 2f, ScreenEngine.CameraSizeXY2.y + form.transform.localScale.y / 2f, TempZ);
 		}
 	}
 

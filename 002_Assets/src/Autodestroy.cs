@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class Autodestroy : MonoBehaviour
@@ -7,7 +6,7 @@ public class Autodestroy : MonoBehaviour
 	{
 		if (MenuManager._enableIaB)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 }
