@@ -57,10 +57,6 @@ public class MeshCreator : MonoBehaviour
 
     private static Color TempColor;
 
-    public MeshCreator()
-    {
-    }
-
     private static float center;
 
     private static float FontHeight = 136;
@@ -768,21 +764,21 @@ public class MeshCreator : MonoBehaviour
 
     private static void RamkaHor(MeshCreator MCr, Material _mat)
     {
-      int num = 25;
-      float num2 = 0.21f;
-      float num3 = (float)num / (_mat.mainTexture.width * 1f);
+      int borderPx = 25;
+      float borderX = 0.21f;
+      float borderU = borderPx / (_mat.mainTexture.width * 1f);
       Color[] colors = new Color[10];
       Vector3[] vertices = new Vector3[]
       {
       new Vector3(-0.5f, -0.5f),
-      new Vector3(-0.5f + num2, -0.5f),
+      new Vector3(-0.5f + borderX, -0.5f),
       new Vector3(0f, -0.5f),
-      new Vector3(0.5f - num2, -0.5f),
+      new Vector3(0.5f - borderX, -0.5f),
       new Vector3(0.5f, -0.5f),
       new Vector3(-0.5f, 0.5f),
-      new Vector3(-0.5f + num2, 0.5f),
+      new Vector3(-0.5f + borderX, 0.5f),
       new Vector3(0f, 0.5f),
-      new Vector3(0.5f - num2, 0.5f),
+      new Vector3(0.5f - borderX, 0.5f),
       new Vector3(0.5f, 0.5f)
       };
       int[] triangles = new int[]
@@ -815,14 +811,14 @@ public class MeshCreator : MonoBehaviour
       Vector2[] uv = new Vector2[]
       {
       new Vector2(Frect.x, 1f - Frect.yMax),
-      new Vector2(Frect.x + num3, 1f - Frect.yMax),
+      new Vector2(Frect.x + borderU, 1f - Frect.yMax),
       new Vector2(Frect.xMax, 1f - Frect.yMax),
-      new Vector2(Frect.x + num3, 1f - Frect.yMax),
+      new Vector2(Frect.x + borderU, 1f - Frect.yMax),
       new Vector2(Frect.x, 1f - Frect.yMax),
       new Vector2(Frect.x, 1f - Frect.y),
-      new Vector2(Frect.x + num3, 1f - Frect.y),
+      new Vector2(Frect.x + borderU, 1f - Frect.y),
       new Vector2(Frect.xMax, 1f - Frect.y),
-      new Vector2(Frect.x + num3, 1f - Frect.y),
+      new Vector2(Frect.x + borderU, 1f - Frect.y),
       new Vector2(Frect.x, 1f - Frect.y)
       };
       MCr.Msf.mesh.vertices = vertices;
@@ -832,24 +828,22 @@ public class MeshCreator : MonoBehaviour
       MCr._colors = colors;
     }
 
-    private static void threepart(MeshCreator MCr, Material _mat, float f1, float f2)
+    private static void threepart(MeshCreator MCr, Material _mat, float leftWidth, float rightWidth)
     {
-      int num = 120;
-      int num2 = 25;
-      float x = f1;
-      float x2 = f2;
-      float num3 = num / (_mat.mainTexture.width * 1f);
-      float num4 = num2 / (_mat.mainTexture.width * 1f);
+      int leftPx = 120;
+      int rightPx = 25;
+      float leftU = leftPx / (_mat.mainTexture.width * 1f);
+      float rightU = rightPx / (_mat.mainTexture.width * 1f);
       Color[] colors = new Color[8];
       Vector3[] vertices = new Vector3[]
       {
       new Vector3(-0.5f, -0.5f),
-      new Vector3(-0.5f + x, -0.5f),
-      new Vector3(0.5f - x2, -0.5f),
+      new Vector3(-0.5f + leftWidth, -0.5f),
+      new Vector3(0.5f - rightWidth, -0.5f),
       new Vector3(0.5f, -0.5f),
       new Vector3(-0.5f, 0.5f),
-      new Vector3(-0.5f + x, 0.5f),
-      new Vector3(0.5f - x2, 0.5f),
+      new Vector3(-0.5f + leftWidth, 0.5f),
+      new Vector3(0.5f - rightWidth, 0.5f),
       new Vector3(0.5f, 0.5f)
       };
       int[] triangles = new int[]
@@ -876,12 +870,12 @@ public class MeshCreator : MonoBehaviour
       Vector2[] uv = new Vector2[]
       {
       new Vector2(Frect.x, 1f - Frect.yMax),
-      new Vector2(Frect.x + num3, 1f - Frect.yMax),
-      new Vector2(Frect.xMax - num4, 1f - Frect.yMax),
+      new Vector2(Frect.x + leftU, 1f - Frect.yMax),
+      new Vector2(Frect.xMax - rightU, 1f - Frect.yMax),
       new Vector2(Frect.xMax, 1f - Frect.yMax),
       new Vector2(Frect.x, 1f - Frect.y),
-      new Vector2(Frect.x + num3, 1f - Frect.y),
-      new Vector2(Frect.xMax - num4, 1f - Frect.y),
+      new Vector2(Frect.x + leftU, 1f - Frect.y),
+      new Vector2(Frect.xMax - rightU, 1f - Frect.y),
       new Vector2(Frect.xMax, 1f - Frect.y)
       };
       MCr.Msf.mesh.vertices = vertices;
@@ -891,24 +885,22 @@ public class MeshCreator : MonoBehaviour
       MCr._colors = colors;
     }
 
-    private static void threepartMir(MeshCreator MCr, Material _mat, float f1, float f2)
+    private static void threepartMir(MeshCreator MCr, Material _mat, float leftWidth, float rightWidth)
     {
-      int num = 120;
-      int num2 = 25;
-      float x = f1;
-      float x2 = f2;
-      float num3 = num / (_mat.mainTexture.width * 1f);
-      float num4 = num2 / (_mat.mainTexture.width * 1f);
+      int leftPx = 120;
+      int rightPx = 25;
+      float leftU = leftPx / (_mat.mainTexture.width * 1f);
+      float rightU = rightPx / (_mat.mainTexture.width * 1f);
       Color[] colors = new Color[8];
       Vector3[] vertices = new Vector3[]
       {
       new Vector3(-0.5f, -0.5f),
-      new Vector3(-0.5f + x, -0.5f),
-      new Vector3(0.5f - x2, -0.5f),
+      new Vector3(-0.5f + leftWidth, -0.5f),
+      new Vector3(0.5f - rightWidth, -0.5f),
       new Vector3(0.5f, -0.5f),
       new Vector3(-0.5f, 0.5f),
-      new Vector3(-0.5f + x, 0.5f),
-      new Vector3(0.5f - x2, 0.5f),
+      new Vector3(-0.5f + leftWidth, 0.5f),
+      new Vector3(0.5f - rightWidth, 0.5f),
       new Vector3(0.5f, 0.5f)
       };
       int[] triangles = new int[]
@@ -935,12 +927,12 @@ public class MeshCreator : MonoBehaviour
       Vector2[] uv = new Vector2[]
       {
       new Vector2(Frect.x, 1f - Frect.yMax),
-      new Vector2(Frect.x + num3, 1f - Frect.yMax),
-      new Vector2(Frect.xMax - num4, 1f - Frect.yMax),
+      new Vector2(Frect.x + leftU, 1f - Frect.yMax),
+      new Vector2(Frect.xMax - rightU, 1f - Frect.yMax),
       new Vector2(Frect.xMax, 1f - Frect.yMax),
       new Vector2(Frect.x, 1f - Frect.y),
-      new Vector2(Frect.x + num3, 1f - Frect.y),
-      new Vector2(Frect.xMax - num4, 1f - Frect.y),
+      new Vector2(Frect.x + leftU, 1f - Frect.y),
+      new Vector2(Frect.xMax - rightU, 1f - Frect.y),
       new Vector2(Frect.xMax, 1f - Frect.y)
       };
       MCr.Msf.mesh.vertices = vertices;
@@ -1260,7 +1252,7 @@ public class MeshCreator : MonoBehaviour
 			{
 				if (ch >= 'a' && ch <= 'z')
 				{
-					p = (int)(ch - 'a');
+					p = ch - 'a';
 				}
 				if (ch >= 'A' && ch <= 'Z')
 				{
@@ -1387,8 +1379,8 @@ public class MeshCreator : MonoBehaviour
     private static void Text(MeshCreator MCr, string text, int size, GameObject GO, Material _mat, EAlignText _Aligntext)
     {
 			float[] letterOffset = new float[text.Length * 2];
-			int num = 0;
-			float num2 = 0f;
+			int glyph = 0;
+			float x = 0f;
 			
 			if (size == 1)
 			{FontHeight = 119f;}
@@ -1416,45 +1408,45 @@ public class MeshCreator : MonoBehaviour
 				{
 					FontHeight = 64f;
 				}
-				letterOffset[i * 2] = num2;
-				num = MeshCreator.letterSelect(c, size);
+				letterOffset[i * 2] = x;
+				glyph = letterSelect(c, size);
 				if (c == ' ')
 				{
-					num2 = 0.4f * GO.transform.localScale.y / GO.transform.localScale.x;
+					x = 0.4f * GO.transform.localScale.y / GO.transform.localScale.x;
 				}
 				else
 				{
-					num2 = (float)MeshCreator.FontWidth[num] / MeshCreator.FontHeight * GO.transform.localScale.y / GO.transform.localScale.x;
+					x = FontWidth[glyph] / FontHeight * GO.transform.localScale.y / GO.transform.localScale.x;
 				}
-				letterOffset[i * 2 + 1] = num2 + letterOffset[i * 2];
-				num2 = letterOffset[i * 2 + 1];
+				letterOffset[i * 2 + 1] = x + letterOffset[i * 2];
+				x = letterOffset[i * 2 + 1];
 				if (size == 3)
 				{
-					num2 += -2f / FontHeight * GO.transform.localScale.y / GO.transform.localScale.x;
+					x += -2f / FontHeight * GO.transform.localScale.y / GO.transform.localScale.x;
 				}
 				if (size == 2)
 				{
-					num2 += -2f / FontHeight * GO.transform.localScale.y / GO.transform.localScale.x;
+					x += -2f / FontHeight * GO.transform.localScale.y / GO.transform.localScale.x;
 				}
 			}
-			Vector3[] array = new Vector3[text.Length * 4];
+			Vector3[] vertices = new Vector3[text.Length * 4];
 			Color[] colors = new Color[text.Length * 4];
-			int[] array4 = new int[text.Length * 6];
+			int[] triangles = new int[text.Length * 6];
 			Vector2[] uv = new Vector2[text.Length * 4];
 
-			if (_Aligntext == MeshCreator.EAlignText.center && text.Length > 0)
-			{MeshCreator.center = letterOffset[2 * text.Length - 1] / 2f;}
+			if (_Aligntext == EAlignText.center && text.Length > 0)
+			{center = letterOffset[2 * text.Length - 1] / 2f;}
 			
-			if (_Aligntext == MeshCreator.EAlignText.left)
-			{MeshCreator.center = 0f;}
+			if (_Aligntext == EAlignText.left)
+			{center = 0f;}
 			
-			if (_Aligntext == MeshCreator.EAlignText.right && text.Length > 0)
-			{MeshCreator.center = letterOffset[2 * text.Length - 1] ;}
+			if (_Aligntext == EAlignText.right && text.Length > 0)
+			{center = letterOffset[2 * text.Length - 1] ;}
 			
 			for (int j = 0; j < text.Length; j++)
 			{
 				char c = text[j];
-				num = MeshCreator.letterSelect(c, size);
+				glyph = letterSelect(c, size);
 				if (c == '\'' && size == 2)
 				{
 					FontHeight = 119f;
@@ -1472,56 +1464,56 @@ public class MeshCreator : MonoBehaviour
 					FontHeight = 62f;
 				}
 				
-				array[j * 4] = new Vector2(letterOffset[2 * j] - MeshCreator.center, -0.5f);
-				array[j * 4 + 1] = new Vector2(letterOffset[2 * j + 1] - MeshCreator.center, -0.5f);
-				array[j * 4 + 2] = new Vector2(letterOffset[2 * j] - MeshCreator.center, 0.5f);
-				array[j * 4 + 3] = new Vector2(letterOffset[2 * j + 1] - MeshCreator.center, 0.5f);
-				array4[6 * j] = j * 4;
-				array4[6 * j + 1] = j * 4 + 3;
-				array4[6 * j + 2] = j * 4 + 1;
-				array4[6 * j + 3] = j * 4;
-				array4[6 * j + 4] = j * 4 + 2;
-				array4[6 * j + 5] = j * 4 + 3;
-				float num3;
-				float num4;
-				float num5;
-				float num6;
+				vertices[j * 4] = new Vector2(letterOffset[2 * j] - center, -0.5f);
+				vertices[j * 4 + 1] = new Vector2(letterOffset[2 * j + 1] - center, -0.5f);
+				vertices[j * 4 + 2] = new Vector2(letterOffset[2 * j] - center, 0.5f);
+				vertices[j * 4 + 3] = new Vector2(letterOffset[2 * j + 1] - center, 0.5f);
+				triangles[6 * j] = j * 4;
+				triangles[6 * j + 1] = j * 4 + 3;
+				triangles[6 * j + 2] = j * 4 + 1;
+				triangles[6 * j + 3] = j * 4;
+				triangles[6 * j + 4] = j * 4 + 2;
+				triangles[6 * j + 5] = j * 4 + 3;
+				float left;
+				float top;
+				float right;
+				float bottom;
 				if (c != ' ')
 				{
-					num3 = MeshCreator.FontPos[num].x / _mat.mainTexture.width ;
-					num4 = MeshCreator.FontPos[num].y / _mat.mainTexture.height ;
-					num5 = (MeshCreator.FontPos[num].x + (float)MeshCreator.FontWidth[num]) / _mat.mainTexture.width ;
-					num6 = (MeshCreator.FontPos[num].y + FontHeight) / _mat.mainTexture.height ;
+					left = FontPos[glyph].x / _mat.mainTexture.width ;
+					top = FontPos[glyph].y / _mat.mainTexture.height ;
+					right = (FontPos[glyph].x + FontWidth[glyph]) / _mat.mainTexture.width ;
+					bottom = (FontPos[glyph].y + FontHeight) / _mat.mainTexture.height ;
 				}
 				else
 				{
-					num3 = 2f / _mat.mainTexture.width ;
-					num4 = 170f / _mat.mainTexture.height ;
-					num5 = 3f / _mat.mainTexture.width ;
-					num6 = 171f / _mat.mainTexture.height ;
+					left = 2f / _mat.mainTexture.width ;
+					top = 170f / _mat.mainTexture.height ;
+					right = 3f / _mat.mainTexture.width ;
+					bottom = 171f / _mat.mainTexture.height ;
 				}
-				uv[j * 4] = new Vector2(num3, 1f - num6);
-				uv[j * 4 + 1] = new Vector2(num5, 1f - num6);
-				uv[j * 4 + 2] = new Vector2(num3, 1f - num4);
-				uv[j * 4 + 3] = new Vector2(num5, 1f - num4);
+				uv[j * 4] = new Vector2(left, 1f - bottom);
+				uv[j * 4 + 1] = new Vector2(right, 1f - bottom);
+				uv[j * 4 + 2] = new Vector2(left, 1f - top);
+				uv[j * 4 + 3] = new Vector2(right, 1f - top);
 			}
-			MCr.Msf.mesh.vertices = array;
-			MCr.Msf.mesh.triangles = array4;
+			MCr.Msf.mesh.vertices = vertices;
+			MCr.Msf.mesh.triangles = triangles;
 			MCr.Msf.mesh.uv = uv;
 			MCr.Msf.mesh.colors = colors;
 			MCr._colors = colors;
     }
 
-    public static void SetMesh(string Parametr, GameObject GO, MeshCreator.Types _TypeMesh, Material _mat, bool _WhiteColor)
+    public static void SetMesh(string Parametr, GameObject GO, MeshCreator.Types _TypeMesh, Material _mat, bool _GrayColor)
     {
-      SetMesh(Parametr, GO, _TypeMesh, _mat, _WhiteColor, MeshCreator.EAlignText.center);
+      SetMesh(Parametr, GO, _TypeMesh, _mat, _GrayColor, MeshCreator.EAlignText.center);
     }
 
     private static MeshCreator _thisCr;
 
     private static MeshFilter _thismsh;
 
-    public static void SetMesh(string Parametr, GameObject GO, MeshCreator.Types _TypeMesh, Material _mat, bool _WhiteColor, MeshCreator.EAlignText _AlignText)
+    public static void SetMesh(string Parametr, GameObject GO, MeshCreator.Types _TypeMesh, Material _mat, bool _GrayColor, MeshCreator.EAlignText _AlignText)
     {
 			switch(Parametr) 
 				{
@@ -1687,10 +1679,10 @@ public class MeshCreator : MonoBehaviour
 				}
 				if (Parametr.IndexOf("city_") > -1)
 				{
-				int tempInt = int.Parse(Parametr.Substring(5, Parametr.Length - 5));
-				if (tempInt < 37)
+				int city = int.Parse(Parametr.Substring(5, Parametr.Length - 5));
+				if (city < 37)
 				{
-				coord = MeshCreator.City[tempInt];
+				coord = City[city];
 				}
 				}
 			
@@ -1702,11 +1694,11 @@ public class MeshCreator : MonoBehaviour
 			
 			if (_TypeMesh == MeshCreator.Types.plistData)
 			{
-				Rect rtf=ReadImages.LoadFrame(Parametr, 3);
-				coord.x=rtf.x;
-				coord.y=rtf.y;
-				coord.z=rtf.width;
-				coord.w=rtf.height;
+				Rect rect=ReadImages.LoadFrame(Parametr, 3);
+				coord.x=rect.x;
+				coord.y=rect.y;
+				coord.z=rect.width;
+				coord.w=rect.height;
 			}
 			
 			
@@ -1714,7 +1706,7 @@ public class MeshCreator : MonoBehaviour
       MeshCreator._thismsh = GO.GetComponent<MeshFilter>();
       MeshCreator._thisCr.Msf = MeshCreator._thismsh;
       MeshCreator._thisCr.Msf.mesh.Clear();
-      MeshCreator.Pxrect.Set((float)coord.x, (float)coord.y, (float)coord.z, (float)coord.w);
+      Pxrect.Set(coord.x, coord.y, coord.z, coord.w);
       MeshCreator.Frect.x = MeshCreator.Pxrect.x / (_mat.mainTexture.width * 1f);
       MeshCreator.Frect.y = MeshCreator.Pxrect.y / (_mat.mainTexture.height * 1f);
       MeshCreator.Frect.width = MeshCreator.Pxrect.width / (_mat.mainTexture.width * 1f);
@@ -1790,7 +1782,7 @@ public class MeshCreator : MonoBehaviour
 			MeshCreator.RamkaHor(MeshCreator._thisCr, _mat);
       } 
       GO.renderer.material = _mat;
-      if (_WhiteColor)
+      if (_GrayColor)
       {
         MeshCreator.ColorButton(GO, Color.gray);
       }
@@ -1853,7 +1845,7 @@ public class MeshCreator : MonoBehaviour
     {
       if (!Nostart)
       {
-				MeshCreator.SetMesh(NameObj, base.gameObject, TypeMesh, mat, GrayColor, AlignText);
+				SetMesh(NameObj, gameObject, TypeMesh, mat, GrayColor, AlignText);
       }
     }
 		
