@@ -239,8 +239,8 @@ public class LevelTests
 		PlaceOn(0, 0);
 		Run.Tap("@FireButton", 60);
 		Assert.Equal(ProcessBomb.Destroying, GameManager._currentProcess);
-		GameManager.timerokActive = true;
-		GameManager.timerok = 3f;
+		GameManager.countdownActive = true;
+		GameManager.judgeTimer = 3f;
 		Run.Events("wait 2");
 		Assert.Equal(3, Digits.timerint);
 		Run.Events("wait 43");

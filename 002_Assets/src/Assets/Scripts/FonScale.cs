@@ -7,7 +7,7 @@ public class FonScale : MonoBehaviour
     public void Awake()
     {
         _this = this;
-        St(gameObject,FadePlateSpecial);
+        FitToScreen(gameObject,FadePlateSpecial);
     }
 
 
@@ -16,18 +16,16 @@ public class FonScale : MonoBehaviour
 
 
 
-    public static void St(GameObject _GO, bool _FadePlateSpecial)
+    public static void FitToScreen(GameObject _GO, bool _FadePlateSpecial)
     {
         Camera MC = Camera.main;
         if (!Camera.main)
         {
             MC = Prefabs.MainCamera;
         }
-        Vector2 v2 = (Vector2)MC.ScreenToWorldPoint(new Vector3(MC.pixelWidth, MC.pixelHeight, 5));
+        Vector2 v2 = MC.ScreenToWorldPoint(new Vector3(MC.pixelWidth, MC.pixelHeight, 5));
 
-        Vector2 v22;
-
-        v22 = new Vector2(MC.transform.position.x - v2.x, MC.transform.position.y - v2.y);
+        Vector2 v22 = new Vector2(MC.transform.position.x - v2.x, MC.transform.position.y - v2.y);
         if (_FadePlateSpecial)
         {
             _this.transform.localScale = (new Vector3(2 * _GO.transform.localScale.y, _GO.transform.localScale.y, 1));

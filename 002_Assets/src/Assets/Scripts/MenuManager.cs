@@ -75,7 +75,7 @@ public class MenuManager : MonoBehaviour
 
 	public FadeFlash _currentFadeFlash = FadeFlash.STOP;
 
-	public static string[] _PlayHavPlace
+	public static string[] PlayHavenPlacements
 	{
 		get {return _this.PlayHavPlace;}
 
@@ -331,11 +331,9 @@ public class MenuManager : MonoBehaviour
 	public static void LoadPrefsCity()
 	{
 
-		char[] delimiterChars = delim;
-String[] words = new string[20];
 		if (PlayerPrefs.HasKey("EnableCity"))
 		{
-			words = PlayerPrefs.GetString("EnableCity").Split(delimiterChars);
+			string[] words = PlayerPrefs.GetString("EnableCity").Split(delim);
 			for (int i = 0; i < 20; i++)
 			{
 				if (words[i] == "1") citiesActive[i] = true;
@@ -356,9 +354,7 @@ String[] words = new string[20];
 		if (PlayerPrefs.HasKey("Score_" + j.ToString()))
 		{
 
-			char[] delimiterChars = delim;
-			String[] words = new string[20];
-			words = PlayerPrefs.GetString("Score_" + j.ToString()).Split(delimiterChars);
+			string[] words = PlayerPrefs.GetString("Score_" + j.ToString()).Split(delim);
 			for (int i = 0; i < words.Length; i++)
 			{
 				if (words[i] != string.Empty)

@@ -3,8 +3,8 @@ using UnityEngine;
 public class PlayHavenControl : MonoBehaviour {
 	public static string currentplacement;
 
-	public static void CallPlace (int n) {
-		currentplacement = MenuManager._PlayHavPlace[n];
+	public static void CallPlace (int placement) {
+		currentplacement = MenuManager.PlayHavenPlacements[placement];
 		PlayHavenManager.contentRequest(currentplacement);
 	}
 }

@@ -108,7 +108,7 @@ public class GameManager : MonoBehaviour
 		BombManager.Restart();
 		ButtonManager._currentGiftState = GiftButton.closing;
 		ScreenEngine.Restart ();
-		FonScale.St(_this.BackGround, false);
+		FonScale.FitToScreen(_this.BackGround, false);
 		
 		Digits.Show();
 		ButtonManager.Restart();
@@ -121,22 +121,21 @@ public class GameManager : MonoBehaviour
 		StartCameraPos = Prefabs.WorldCamera.transform.position;
 		
 		Time.timeScale = 1.0f;
-		timerok = 0.0f;
+		judgeTimer = 0.0f;
 		BombManager.BombNumber = 0;
-		AllarmSound = 0;
+		AlarmTimer = 0;
 		Level.CenterBeamsX = 0.0f;
 		noChangesFlag = true;
-		timerokActive = false;
+		countdownActive = false;
 		RedZoneTouched = false;
 		StartAlgorithmTime = false;
 		
-		int EarMoon = MenuManager.EarthMoon;
 		
 		_currentProcess = ProcessBomb.PlacingBombs;
-		Level.Loading (EarMoon,_currentLocation,_currentLevel);
+		Level.Loading (MenuManager.EarthMoon,_currentLocation,_currentLevel);
 		
 		
-		if(EarMoon==1)
+		if(MenuManager.EarthMoon==1)
 		{
 			if(_currentLocation==7 && _currentLevel==1 || _currentLocation==7 && _currentLevel==2 || _currentLocation==7 && _currentLevel==3)
 			{
@@ -197,7 +196,7 @@ public class GameManager : MonoBehaviour
 		Prefabs._3DText[1].renderer.material.SetColor("_Color",new Color(0f,180f/255f,1f,1f));
 		FreezeAllBeams();
 		OnceApplyDamage = true;
-        BonusIerarhFlag = true;
+        DailyBonusAllowed = true;
         if (DontShowFail5Min)
         {
             if (Time.realtimeSinceStartup - 300f > TimeFive)
@@ -207,26 +206,26 @@ public class GameManager : MonoBehaviour
         {
             if (FailCounterBanner == 3)
             {
-                BonusIerarhFlag = false;
+                DailyBonusAllowed = false;
                 FailCounterBanner++;
             }
 
             if (FailCounterBanner == 11)
             {
-                BonusIerarhFlag = false;
+                DailyBonusAllowed = false;
                 FailCounterBanner++;
             }
         }
 
         if (BannerImpl)
         {
-            BonusIerarhFlag = false;
+            DailyBonusAllowed = false;
             BannerImpl = false;
         }
 
         intro.rt2 = Time.realtimeSinceStartup;
 
-        if (intro.rt2 - intro.rt1 > 180f & BonusIerarhFlag == true)
+        if (intro.rt2 - intro.rt1 > 180f & DailyBonusAllowed == true)
         {
             if (intro.GiveEveryDay()) ;
         }
@@ -281,13 +280,13 @@ public class GameManager : MonoBehaviour
 
     public static float t1 = 0.0f, t2 = 0.0f;
     
-    public static void StartLoadingMenu(int FuturePag)
+    public static void StartLoadingMenu(int futurePage)
     {
         t1 = Time.realtimeSinceStartup;
         BannerControl.BannerUpShow(false);
         Win.DelImmediately();
         _this.TimerFlashOpeningMenu=0;
-        _this.FuturePages=FuturePag;
+        _this.FuturePages=futurePage;
         _this._currentFadeFlashLevel=FadeFlashLevel.IN;
     }
 
@@ -455,9 +454,9 @@ public class GameManager : MonoBehaviour
                     WinEvent(true);
                 }
 
-                else if (GameTimer > 2f && !timerokActive)
+                else if (GameTimer > 2f && !countdownActive)
                 {
-                    timerok += Time.deltaTime;
+                    judgeTimer += Time.deltaTime;
                     if (_delta > 0.01f)
                     {
                         noChangesCounter = 0;
@@ -468,7 +467,7 @@ public class GameManager : MonoBehaviour
                         noChangesCounter++;
                         if (noChangesFlag == true)
                         {
-                            if (timerok > 3f)
+                            if (judgeTimer > 3f)
                             {
                                 Time.timeScale = 0f;
                                 WinBool = Finish();
@@ -477,7 +476,7 @@ public class GameManager : MonoBehaviour
                         }
                         else
                         {
-                            if (timerok > 3f)
+                            if (judgeTimer > 3f)
                             {
                                 if (noChangesCounter * Time.deltaTime > 1f || Finish())
                                 {
@@ -487,8 +486,8 @@ public class GameManager : MonoBehaviour
                                 }
                                 else
                                 {
-                                    timerokActive = true;
-                                    timerok = 3f;
+                                    countdownActive = true;
+                                    judgeTimer = 3f;
                                     StartTimer3Seconds();
                                 }
                             }
@@ -505,18 +504,18 @@ public class GameManager : MonoBehaviour
 
             GameObject.Find("Timer3Seconds").SetActiveRecursively(true);
             GameObject.Find("Timer3Seconds").transform.position = Vector3.Lerp(GameObject.Find("Timer3Seconds").transform.position, new Vector3(ScreenEngine.CameraSizeXY2.x - 1f, (ScreenEngine.CameraSizeXY2.y + ScreenEngine.CameraSizeXY1.y) / 2f, 3f), 10 * Time.deltaTime);
-            timerok -= Time.deltaTime;
+            judgeTimer -= Time.deltaTime;
 
-            if (timerok > 0f)
+            if (judgeTimer > 0f)
             {
-                Digits.timerint = Mathf.FloorToInt(timerok + 1f);
+                Digits.timerint = Mathf.FloorToInt(judgeTimer + 1f);
                 Digits.Show();
             }
-            if (timerok < 0)
+            if (judgeTimer < 0)
             {
                 WinBool = Finish();
                 WinEvent(true);
-                timerokActive = false;
+                countdownActive = false;
                 Time.timeScale = 0f;
             }
         }
@@ -526,8 +525,8 @@ public class GameManager : MonoBehaviour
     public static int GetScore()
     {
         int delta = Mathf.RoundToInt((Prefabs._Levelbars[0].transform.position.y / Level.scale - Prefabs._Levelbars[1].transform.position.y / Level.scale) * 300f);
-        int temp = MenuManager.Superbomb - BombManager.TotalSuperBombs;
-        int End = BombManager.TotalStandartBombs * 1000 + temp * 1000 + delta;
+        int usedSuperBombs = MenuManager.Superbomb - BombManager.TotalSuperBombs;
+        int End = BombManager.TotalStandartBombs * 1000 + usedSuperBombs * 1000 + delta;
         if(End==0){
             End=100;
         }
@@ -561,11 +560,11 @@ public class GameManager : MonoBehaviour
     public static float StartAlgorithmTimer = 0;
     public static bool noChangesFlag = true;
     public static bool StartAlgorithmTime = false;
-    public static float timerok = 0.0f;
+    public static float judgeTimer = 0.0f;
 
     	static public GameObject lines1;
 	static public GameObject lines2;
-	public static float AllarmSound;
+	public static float AlarmTimer;
 	
     public void LimitZones()
     {
@@ -659,7 +658,7 @@ public class GameManager : MonoBehaviour
         }
 
         GameProcess();
-		if(timerokActive)
+		if(countdownActive)
 		{
 			StartTimer3Seconds();
 		}
@@ -676,8 +675,8 @@ public class GameManager : MonoBehaviour
         {
             if (!ScreenEngine.reset)
             {
-                AllarmSound+=Time.deltaTime;
-                if (AllarmSound > 1.0f)
+                AlarmTimer+=Time.deltaTime;
+                if (AlarmTimer > 1.0f)
                 {
                     FreezeAllBeams();
                     BombManager.CountBombs = BombManager.GetActualNumberOfBombs();
@@ -746,10 +745,10 @@ public class GameManager : MonoBehaviour
 	
 	public static float GetHeightBar()
     {
-        float Maxi = 0f;
-        int i,SumiCount=0;
+        float top = 0f;
+        int i,movingCount=0;
         Suma = 0f;
-        float GetV=0;
+        float speedSqr=0;
         for (i = 0; i < _beams.Length; i++)
         {
             if (_beams[i])
@@ -758,18 +757,18 @@ public class GameManager : MonoBehaviour
                 {
                     return ReadData._LevelHeigth;
                 }
-                GetV=_beams[i].rigidbody.velocity.sqrMagnitude;
-                if(GetV>0.1f)
+                speedSqr=_beams[i].rigidbody.velocity.sqrMagnitude;
+                if(speedSqr>0.1f)
                 {
-                    Suma+=GetV;
-                    SumiCount++;
+                    Suma+=speedSqr;
+                    movingCount++;
                 }
             }
         }
 
-        if (SumiCount != 0)
+        if (movingCount != 0)
         {
-            Suma /= SumiCount;
+            Suma /= movingCount;
         }
         else
         {
@@ -781,14 +780,14 @@ public class GameManager : MonoBehaviour
             if (_beams[i])
             {
                
-                    if (Maxi < _beams[i].collider.bounds.max.y)
+                    if (top < _beams[i].collider.bounds.max.y)
                     {
-                        Maxi = _beams[i].collider.bounds.max.y;
+                        top = _beams[i].collider.bounds.max.y;
                     }
                 
             }
         }
-        return Maxi;
+        return top;
     }
     public static void FreezeAllBeams()
     {
@@ -838,7 +837,7 @@ public class GameManager : MonoBehaviour
         Prefabs.WorldCamera.transform.position = StartCameraPos+new Vector3(0, a, -a);
     }
 
-   public static bool BonusIerarhFlag=true;
+   public static bool DailyBonusAllowed=true;
     private static int FailCounterBanner=0;
 	public static int ImplodeBanner=0;
 	public static bool BannerImpl = false;
@@ -852,5 +851,5 @@ public class GameManager : MonoBehaviour
     private static float AvarageTIme = 100f;
     private static float av = 0f;
     private static int numbfr = 0;
-    public static bool timerokActive = false;
+    public static bool countdownActive = false;
 }

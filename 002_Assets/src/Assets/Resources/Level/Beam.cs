@@ -22,7 +22,7 @@ public class Beam : MonoBehaviour {
 		GameManager._beams[ID] = this;
 		if (BombIDoverNew > -1)
 		{
-			Vector2 away = (Vector2)transform.position - (Vector2)BombPos;
+			Vector2 away = transform.position - BombPos;
 			away = away / Mathf.Max(away.magnitude, 0.01f) * Push;
 			impulse = new Vector4(away.x, away.y, BombPos.x, BombPos.y);
 		}

@@ -12,29 +12,29 @@ public class Level : MonoBehaviour {
 
     public static float DeltaY()
     {
-        float CompareFloat = 1000;
+        float lowest = 1000;
         for (int i = 0; i < TotalBeams; i++)
         {
             float AngleNow = Mathf.Abs(ReadData._angle[i] - Mathf.RoundToInt(ReadData._angle[i] / Mathf.PI) * Mathf.PI);
             if ((AngleNow > Mathf.PI * 0.9f && AngleNow < Mathf.PI * 1.1f) || AngleNow < Mathf.PI *0.1f)
             {
                 //vertikalt
-                if (CompareFloat > ReadData.startY[i] - ReadData._height[i] / 2f)
+                if (lowest > ReadData.startY[i] - ReadData._height[i] / 2f)
                 {
-                    CompareFloat = ReadData.startY[i] - ReadData._height[i] / 2f;
+                    lowest = ReadData.startY[i] - ReadData._height[i] / 2f;
                 }
             }
             else
             {
                 //gorizontalt
-                if (CompareFloat > ReadData.startY[i] - ReadData._width[i] / 2f)
+                if (lowest > ReadData.startY[i] - ReadData._width[i] / 2f)
                 {
-                    CompareFloat = ReadData.startY[i] - ReadData._width[i] / 2f;
+                    lowest = ReadData.startY[i] - ReadData._width[i] / 2f;
                 }
             }
         }
 
-        return scale*CompareFloat-1.3364944f;
+        return scale*lowest-1.3364944f;
     }
 
     
@@ -82,12 +82,12 @@ public class Level : MonoBehaviour {
     }
     public static void CreateBeam(int EarthMoon,int ID, string _material, float _angle, float _width, float _height, float startX, float startY, Vector3 BombPos,int BombIDoverNew)
     {
-        Beam Newbeams = (Beam)Instantiate(Prefabs._Beam);
-        Newbeams.BeamProperty(EarthMoon,ID, _material, _angle, _width, _height, startX, startY, BombPos, BombIDoverNew);
+        Beam beam = (Beam)Instantiate(Prefabs._Beam);
+        beam.BeamProperty(EarthMoon,ID, _material, _angle, _width, _height, startX, startY, BombPos, BombIDoverNew);
 
-        if (Newbeams.rigidbody)
+        if (beam.rigidbody)
         {
-            Newbeams.rigidbody.WakeUp();
+            beam.rigidbody.WakeUp();
         }
     }
 

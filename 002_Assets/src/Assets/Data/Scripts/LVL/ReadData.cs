@@ -36,15 +36,15 @@ public class ReadData : MonoBehaviour
 		_this = this;
 	}
 	
-	public static string LoadAndroid(string Location,string fileName)
+	public static string LoadAndroid(string folder,string fileName)
     {
-        string path = "jar:file://" + Application.dataPath + "!/assets/"+Location+"/"+fileName;
+        string path = "jar:file://" + Application.dataPath + "!/assets/"+folder+"/"+fileName;
         WWW www = new WWW(path);
         while (!www.isDone) {}
         return www.text;
     }
 	
-	public static void LoadLevelFile(string Location,string fileName)
+	public static void LoadLevelFile(string folder,string fileName)
 	{
 		int Number=0;
 		CountBox=0;
@@ -54,16 +54,16 @@ public class ReadData : MonoBehaviour
 		string s;
 		if (Application.isEditor)
 									{
-		StreamReader sr = new StreamReader("Assets/StreamingAssets/"+Location+"/"+fileName);
+		StreamReader sr = new StreamReader("Assets/StreamingAssets/"+folder+"/"+fileName);
 		s=sr.ReadToEnd();
 		sr.Close();
 			
 		}
 		else
 		{
-		s=LoadAndroid(Location,fileName);
+		s=LoadAndroid(folder,fileName);
 		}
-		string[] strs = s.Split(new char[] { "\n"[0] });            
+		string[] strs = s.Split('\n');            
         for (int i = 0; i < strs.Length / (NumberOfField*2); i++)
 		{
 			if (strs[i * (NumberOfField*2) + (0)].IndexOf("Material") >= 0)
@@ -72,7 +72,7 @@ public class ReadData : MonoBehaviour
 				Number =int.Parse(strs[i * (NumberOfField*2) + (0)].Substring(8));
 				
 				ID[Number] = Number;
-				_material[Number] = strs[i * (NumberOfField*2) + (1)].Replace('\r'.ToString(), string.Empty);
+				_material[Number] = strs[i * (NumberOfField*2) + (1)].Replace("\r", string.Empty);
 				_angle[Number] = float.Parse(strs[i * (NumberOfField*2) + (3)], CultureInfo.InvariantCulture);
 				_height[Number] = float.Parse(strs[i * (NumberOfField*2) + (5)], CultureInfo.InvariantCulture);
 				_width[Number] =float.Parse(strs[i * (NumberOfField*2) + (7)], CultureInfo.InvariantCulture);
@@ -85,7 +85,7 @@ public class ReadData : MonoBehaviour
 		string str2=s.Substring(s.IndexOf("conditionDescription"));
 		
 
-		string[] strs2 = str2.Split(new char[] {"\n"[0] });  
+		string[] strs2 = str2.Split('\n');  
 		for (int n = 0; n < strs2.Length; n++)
 		{
 			if (strs2[n].IndexOf("conditionDescription") >= 0)
