@@ -245,7 +245,7 @@ public class MeshTests
 		Assert.True(plain.localScale.x < 2);
 		Run.Events("wait 5");
 		Assert.True(plain.localScale.x > 2.5f);
-		Heart.Pause(false);
+		Heart.Beat(false);
 		float held = glow.localScale.x;
 		Run.Events("wait 5");
 		Assert.Equal(held, glow.localScale.x);

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class BannerControl : MonoBehaviour
@@ -27,7 +26,7 @@ public class BannerControl : MonoBehaviour
 
 	public static bool FlagonPause;
 
-	private static bool NoPhOnResume;
+	private static bool NoPlayHavenOnResume;
 
 	public static bool IsAd()
 	{
@@ -134,9 +133,9 @@ public class BannerControl : MonoBehaviour
 		}
 	}
 
-	public static void NoAdPlh(bool st)
+	public static void SkipPlayHavenOnResume(bool skip)
 	{
-		NoPhOnResume = st;
+		NoPlayHavenOnResume = skip;
 	}
 
 	private void OnApplicationPause(bool Pause)
@@ -145,7 +144,7 @@ public class BannerControl : MonoBehaviour
 		{
 			MenuManager.timerfromrestore = Time.realtimeSinceStartup;
 			Debug.Log((Time.realtimeSinceStartup - MenuManager.timerVungle1).ToString());
-			if (IsAd() && !FlagonPause && !NoPhOnResume)
+			if (IsAd() && !FlagonPause && !NoPlayHavenOnResume)
 			{
 				Debug.Log("Ph: Open");
 				PlayHavenControl.CallPlace(3);
@@ -162,7 +161,7 @@ public class BannerControl : MonoBehaviour
 		}
 		if (!Pause)
 		{
-			NoAdPlh(st: false);
+			SkipPlayHavenOnResume(skip: false);
 		}
 	}
 }

@@ -38,13 +38,13 @@ public class ButtonManager : MonoBehaviour
         _currentGiftState = GiftButton.closing;
     }
 
-    public static void ScaleButton(GameObject _but, int id)
+    public static void ScaleButton(GameObject _but, int state)
     {
         stBut = _but.GetComponent<Button>();
 
         if (stBut != null)
         {
-            if (id == 0)
+            if (state == 0)
             {
                 MeshCreator.ColorButton(stBut.GOinside, Color.white);
                 
@@ -85,16 +85,16 @@ public class ButtonManager : MonoBehaviour
         }
     }
 
-    public static void BlockedButtons(bool block)
+    public static void EnableButtons(bool enable)
     {
         foreach (Button but in _buttons)
         {
             if (but)
             {
-                but._enabled = block;    
+                but._enabled = enable;    
             }
         }
-        Heart.Pause(block);
+        Heart.Beat(enable);
     }
 
     public static void Restart()

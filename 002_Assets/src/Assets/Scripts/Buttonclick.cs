@@ -9,8 +9,6 @@ public class Buttonclick : MonoBehaviour
 
     MenuManager MenuManager;
 
-    StoreList Stl;
-
     GameObject GO;
     static Planet Pl;
     public Volume Vol;
@@ -19,9 +17,9 @@ public class Buttonclick : MonoBehaviour
     Unlock unlck;
 
 
-    static public void SetEnable(bool pos)
+    static public void SetEnable(bool value)
     {
-        enable = pos;
+        enable = value;
     }
 
     static public bool GetEnable()
@@ -30,8 +28,8 @@ public class Buttonclick : MonoBehaviour
 
     }
 
-    static Color color_white = new Color(1f, 1f, 1f, 1f);
-    static Color color_grey = new Color(0.5f, 0.5f, 0.5f, 1f);
+    static Color color_white = Color.white;
+    static Color color_grey = Color.gray;
 
 
     public void SetGray()
@@ -74,7 +72,7 @@ public class Buttonclick : MonoBehaviour
     public bool InScroolList;
     public bool NoColor;
     public GameObject[] Inside;
-    int touccounter = -1;
+    int touchCounter = -1;
 
 
     void Start()
@@ -86,9 +84,9 @@ public class Buttonclick : MonoBehaviour
     void Update()
     {
 
-        if (InScroolList && touccounter > -1)
+        if (InScroolList && touchCounter > -1)
         {
-            touccounter += 1;
+            touchCounter += 1;
         }
         if ((ID == 60) || (ID == 61) || (ID == 62) || (ID == 63) || (ID == 18) || (ID == 19) || (ID == 64) || (ID == 65) || (ID == 66))
         {
@@ -145,7 +143,7 @@ public class Buttonclick : MonoBehaviour
                 if (!GrayOff)
                 {
                     pressed = true;
-                    touccounter = 0;
+                    touchCounter = 0;
                 }
 
             }
@@ -166,9 +164,9 @@ public class Buttonclick : MonoBehaviour
                             else { TempTime = 20; }
                         }
 
-                        if ((touccounter > 0.0552f * TempTime) || !InScroolList)
+                        if ((touchCounter > 0.0552f * TempTime) || !InScroolList)
                         {
-                            pressed = true; touccounter = -1; if (!NoColor) SetGray();
+                            pressed = true; touchCounter = -1; if (!NoColor) SetGray();
                         }
                     }
                 }
@@ -236,7 +234,7 @@ public class Buttonclick : MonoBehaviour
 
 
 
-                            case 31: Stl = GameObject.Find("ListShop").GetComponent<StoreList>(); Stl.Next(); break;
+                            case 31: GameObject.Find("ListShop").GetComponent<StoreList>().Next(); break;
 
 
                             case 84: MenuManager._currentFadeFlash = FadeFlash.IN; break;
@@ -254,13 +252,12 @@ public class Buttonclick : MonoBehaviour
 
                                     if ((MenuManager.NextLevel == 77) & (MenuManager.IsNewLocation))
                                     {
-                                        int ld;
-                                        ld = (MenuManager.EarthMoon - 1) * 10 + MenuManager.Level;
-                                        switch (ld)
+                                        int location = (MenuManager.EarthMoon - 1) * 10 + MenuManager.Level;
+                                        switch (location)
                                         {
                                             case 1: Unlock.UnlockEarth(); break;
                                             case 15: Unlock.UnlockMoon(); break;
-                                            default: Unlock.UnlockLevel(ld); break;
+                                            default: Unlock.UnlockLevel(location); break;
                                         }
 
 
@@ -315,9 +312,9 @@ public class Buttonclick : MonoBehaviour
                                     {
                                         if (VungleAndroid.isVideoAvailable())
                                         {
-                                            BannerControl.NoAdPlh(true);
+                                            BannerControl.SkipPlayHavenOnResume(true);
                                             StoreManager.VungleFlag = true;
-                                            VungleAndroid.playAd(true, ButtonBuy.GetDeviceID().ToString());
+                                            VungleAndroid.playAd(true, ButtonBuy.GetDeviceID());
                                             Win.firstpress = false;
                                             OFF = true;
                                             SetGray();

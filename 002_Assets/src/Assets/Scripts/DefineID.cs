@@ -6,27 +6,27 @@ public class DefineID : MonoBehaviour {
 	public GameObject ForInGO;
 	public MeshFilter[] MshF = new MeshFilter[100];
 	public MenuManager MenuManager;
-	int tempT = 0;
+	int meshCount = 0;
 
 	// Use this for initialization
 	void Start () {
 
 		MenuManager = gameObject.transform.parent.GetComponent<MenuManager>();
 		MenuManager.AddElement(ID, gameObject);
-		tempT = 0;
-		Fade(gameObject, 0);
+		meshCount = 0;
+		CollectMeshes(gameObject, 0);
 	}
 
-	public void Fade(GameObject GO, float inc)
+	public void CollectMeshes(GameObject GO, float inc)
 	{
 		if (GO.transform.childCount>0)
 		{
-			foreach (Transform child in GO.transform) { Fade(child.gameObject, inc); }
+			foreach (Transform child in GO.transform) { CollectMeshes(child.gameObject, inc); }
 		}
 		else if ((GO.renderer) && (GO.name.IndexOf("Mesh")>-1))
 		{
-			tempT++;
-			MshF[tempT] = GO.GetComponent<MeshFilter>();		
+			meshCount++;
+			MshF[meshCount] = GO.GetComponent<MeshFilter>();		
 		}
 
 	}

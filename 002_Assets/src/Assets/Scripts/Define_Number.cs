@@ -3,7 +3,7 @@ using UnityEngine;
 public class Define_Number : MonoBehaviour
 {
 
-	MenuManager MenuManage;
+	MenuManager menuManager;
 	public Select_level Select_level;
 	int number;
 	
@@ -13,7 +13,7 @@ public class Define_Number : MonoBehaviour
 		Select_level = gameObject.transform.parent.parent.GetComponent<Select_level>();
 		number = int.Parse(gameObject.name.Substring(1, gameObject.name.Length - 5));
 		Select_level.AddElement(number,gameObject);
-		MenuManage = gameObject.transform.root.gameObject.GetComponent<MenuManager>();
+		menuManager = gameObject.transform.root.gameObject.GetComponent<MenuManager>();
 	}
 	
 	// Update is called once per frame
@@ -30,7 +30,7 @@ public class Define_Number : MonoBehaviour
             {
                 if ((Select_level.flag == 3) & (Select_level.ActiveNumber == number))
                 {
-                    MenuManage._currentFadeFlash = FadeFlash.IN;
+                    menuManager._currentFadeFlash = FadeFlash.IN;
                     
                 }
                 Select_level.flag++;

@@ -10,7 +10,7 @@ public class Digits : MeshMaker
 
     static bool _show;
     
-    static int tempinc = 0;
+    static int framesShown = 0;
   
     public static int leftint;
     public static int rightint;
@@ -25,11 +25,11 @@ public class Digits : MeshMaker
     public static void Show()
     {
         _show = true;
-        tempinc = 0;
+        framesShown = 0;
     }
     void ShowDigit()
     {
-        tempinc++;
+        framesShown++;
         WriteNumber("_left", BombManager.TotalSuperBombs);
         WriteNumber("_right", rightint);
         WriteNumber("_money", MenuManager.Money);
@@ -42,7 +42,7 @@ public class Digits : MeshMaker
         {
             ShowDigit();
         }
-        if (tempinc > 3)
+        if (framesShown > 3)
         {
             _show = false;
         }

@@ -4,7 +4,7 @@ public class Exit : MonoBehaviour
 {
 
     static float floatx = -50;
-    static float zero = 1.6F;
+    static float shownX = 1.6F;
     static bool _show = false;
     static bool _hide = false;
     public static int state = 0;
@@ -42,15 +42,15 @@ public class Exit : MonoBehaviour
             }
             else
             {
-                floatx += Mathf.Abs((floatx - zero) / 1.5F);
+                floatx += Mathf.Abs((floatx - shownX) / 1.5F);
             }
 
 
 
-            if (Mathf.Abs(floatx - zero) < 0.1F)
+            if (Mathf.Abs(floatx - shownX) < 0.1F)
             {
 
-                floatx = zero;
+                floatx = shownX;
                 _show = false;
                 state = 1;
             }

@@ -12,15 +12,15 @@ public class Heart : MonoBehaviour {
 		v3 = gameObject.transform.localScale;
 		x1 = v3.x;
 	}
-    static bool paused = true;
+    static bool beating = true;
 	
-	public static void Pause(bool stop)
+	public static void Beat(bool on)
 	{
-		paused = stop;
+		beating = on;
 	}
 	// Update is called once per frame
 	void Update () {
-        if (paused)
+        if (beating)
         {
             if (v3.x < ampl * x1) flag = false;
             if (v3.x > x1) flag = true;

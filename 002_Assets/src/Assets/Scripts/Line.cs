@@ -5,7 +5,7 @@ public class Line : MonoBehaviour
 	
 	public Volume Vol;
 	
-	public int ButtonUp(GameObject GO)
+	public int VolumeAtFinger(GameObject GO)
 	{
 		Rect r1 = new Rect(gameObject.transform.position.x - gameObject.transform.localScale.x / 2, gameObject.transform.position.y - gameObject.transform.localScale.y / 2, gameObject.transform.localScale.x, gameObject.transform.localScale.y);
 		if (Input.GetButton("Fire1"))
@@ -19,6 +19,6 @@ public class Line : MonoBehaviour
 	
 	void Update()
 	{
-		if (ButtonUp(this.gameObject)>-90) { Vol = gameObject.transform.parent.gameObject.GetComponent<Volume>(); Vol.Set(ButtonUp(this.gameObject));}
+		if (VolumeAtFinger(this.gameObject)>-90) { Vol = gameObject.transform.parent.gameObject.GetComponent<Volume>(); Vol.Set(VolumeAtFinger(this.gameObject));}
 	}
 }

@@ -39,8 +39,7 @@ public class List : MonoBehaviour
 
     public int Target(float Scrx)
     {
-        int ret = -1;
-        ret = 2 - (int)Mathf.Round(Scrx / 13.5f);
+        int ret = 2 - (int)Mathf.Round(Scrx / 13.5f);
         if (ret > 5) { ret = 5; }
         if (ret < 1) { ret = 1; }
 
@@ -119,15 +118,14 @@ public class List : MonoBehaviour
 
 
                 Before = Now; Now = ButtonClass.Koord();
-                Vector3 ret = new Vector3(0, 0, 0);
-                ret = Scroollist.position;
+                Vector3 ret = Scroollist.position;
                 ret.x = ret.x + (Now.x - Before.x);
                 Scroollist.position = ret;
                 Side = 0;
             }
             else
             {
-                ret = new Vector3(Scroollist.position.x, Scroollist.position.y, Scroollist.position.z);
+                ret = Scroollist.position;
 
 
 

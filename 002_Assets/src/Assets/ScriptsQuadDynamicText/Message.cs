@@ -73,16 +73,16 @@ public class Message : MonoBehaviour {
 			SetLayer(GO, 8);
 			ScreenEngine.Block = true;
 			ScreenEngine.BlockZoom = true;
-			ButtonManager.BlockedButtons(false);
+			ButtonManager.EnableButtons(false);
 			}
 		}
 	}
-	public static void SetLayer(GameObject GO, int Lr){
+	public static void SetLayer(GameObject GO, int layer){
 		if(GO.transform.childCount > 0)
 		foreach(Transform child in GO.transform){
-		SetLayer(child.gameObject, Lr);
+		SetLayer(child.gameObject, layer);
 		}
-		else GO.layer = Lr;
+		else GO.layer = layer;
 	}
 	public static void UpdateMoneyBanner(){
 		if(MenuManager.Money > 999999) maxmoney = 999999;
@@ -101,7 +101,7 @@ public class Message : MonoBehaviour {
 			Prefabs._Buttons[1].GetComponent<Buttonclick>().OFF = false;
 			Prefabs._Buttons[2].GetComponent<Buttonclick>().OFF = false;
 		}
-		else ButtonManager.BlockedButtons(true);
+		else ButtonManager.EnableButtons(true);
 		}
 	}
 	void Update(){

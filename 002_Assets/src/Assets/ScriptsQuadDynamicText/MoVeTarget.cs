@@ -1,10 +1,10 @@
 using UnityEngine;
 
 public class MoVeTarget : MonoBehaviour {
-	private float Number;
+	private float steps;
 	Vector3 v3 = new Vector3(-15.25F, 18.6F, -48.15F);
 	private Vector2 V2speed;
-	private Vector2 Temp;
+	private Vector2 toTarget;
 	public int i;
 	public static float maxspeed = 50f;
 	private Vector2 v2;
@@ -20,10 +20,10 @@ public class MoVeTarget : MonoBehaviour {
 			v3 = gameObject.transform.position;
 			v2.x = v3.x; 
 			v2.y = v3.y;
-			Temp = Pl.TargetPos - v2;
-			Number = Temp.magnitude/(maxspeed*Time.deltaTime);
-			V2speed.x = Mathf.Abs((Pl.TargetPos.x - v2.x)/Number);
-			V2speed.y = Mathf.Abs((Pl.TargetPos.y - v2.y)/Number);
+			toTarget = Pl.TargetPos - v2;
+			steps = toTarget.magnitude/(maxspeed*Time.deltaTime);
+			V2speed.x = Mathf.Abs((Pl.TargetPos.x - v2.x)/steps);
+			V2speed.y = Mathf.Abs((Pl.TargetPos.y - v2.y)/steps);
 		if(Pl.TargetPos.x > v3.x + V2speed.x/2f) v3.x = v3.x + V2speed.x;
 		else {i = i + 1;
 		}

@@ -27,7 +27,7 @@ public class ScreenEngine : MonoBehaviour {
 	public static Vector2 CameraSizeX2Y2Zoom;
 	public static bool BlockZoom;
 	public static bool Block;
-	private static bool helpvar;
+	private static bool anyFingerInside;
 	private static bool zoom;
 	private static bool touchedsomething;
 	private static bool over;
@@ -134,13 +134,11 @@ public class ScreenEngine : MonoBehaviour {
 	}
 
 	public static float DistanceFingerFromInitialPosition() {
-		float distance = 0;
 		if(startDistanceMove == 0) {
 			StartTouchPosition = worldcameratouch[0];
 			startDistanceMove = 1;
 		}
-		distance = Vector2.Distance(StartTouchPosition, worldcameratouch[0]);
-		return distance;
+		return Vector2.Distance(StartTouchPosition, worldcameratouch[0]);
 	}
 
 	public static Vector3 GetClickPosition() {
@@ -153,9 +151,9 @@ public class ScreenEngine : MonoBehaviour {
 
 	public static int CheckCollisionBeam() {
 		Ray ray = Prefabs.MainCamera.ScreenPointToRay(Input.mousePosition);
-		int helper = -2;
+		int beamId = -2;
 		if(countf > 1) {
-			return helper;
+			return beamId;
 		} else {
 			if(workingOnBackStage) {
 				foreach (Touch touch in Input.touches) {
@@ -184,12 +182,12 @@ public class ScreenEngine : MonoBehaviour {
 		if(selected.Length>0&&selected[0]) {
 			if(selected[0].GetComponent<TouchBeamZone>().IDofBeam>-1) {
 				touchingbeams = true;
-				helper = GetNearestObjectToTouch(selected);
+				beamId = GetNearestObjectToTouch(selected);
 			} else
 				touchingbeams = false;
 		}
 		if(Block) {
-			helper=-1;
+			beamId=-1;
 			touchingbeams=false;
 		}
 		if(_currentState == StateScreenEngine.Zooming) {
@@ -198,11 +196,11 @@ public class ScreenEngine : MonoBehaviour {
 		if(countf>1) {
 			touchingbeams = false;
 		}
-		return helper;
+		return beamId;
 	}
 
 	public static int GetNearestObjectToTouch(GameObject[] _objects) {
-		int helper = -2;
+		int nearestBeamId = -2;
 		Vector2 point = worldcameratouch[0];
 		float distance = 1000;
 
@@ -215,7 +213,7 @@ public class ScreenEngine : MonoBehaviour {
 				Vector2 closestpoint = new Vector3(_objects[i].transform.position.x + Mathf.Cos(angle) * dotproduct, _objects[i].transform.position.y + Mathf.Sin(-1*angle) * dotproduct);
 				if(Vector2.SqrMagnitude(closestpoint-point) < distance) {
 					distance = Vector2.SqrMagnitude(closestpoint - point);
-					helper = _objects[i].GetComponent<TouchBeamZone>().IDofBeam;
+					nearestBeamId = _objects[i].GetComponent<TouchBeamZone>().IDofBeam;
 				}
 			}
 		}
@@ -224,11 +222,11 @@ public class ScreenEngine : MonoBehaviour {
 			if(_objects[i]) {
 				if(Mathf.Abs(worldcameratouch[0].x - _objects[i].transform.position.x) < distance) {
 					distance = Mathf.Abs(worldcameratouch[0].x - _objects[i].transform.position.x);
-					helper = _objects[i].GetComponent<TouchBeamZone>().IDofBeam;
+					nearestBeamId = _objects[i].GetComponent<TouchBeamZone>().IDofBeam;
 				}
 			}
 		}
-		return helper;
+		return nearestBeamId;
 	}
 
 	public void Moving() {
@@ -268,8 +266,8 @@ public class ScreenEngine : MonoBehaviour {
 		}
 		float currentMagnitude = Vector3.Distance(touchposition[0], touchposition[1]);
 
-		Vector2 helpvector1 = new Vector2(CameraSizeX1Y1Zoom.x - Prefabs.WorldCamera.transform.position.x, CameraSizeX1Y1Zoom.y - Prefabs.WorldCamera.transform.position.y);
-		Vector2 helpvector2 = new Vector2(CameraSizeX2Y2Zoom.x - Prefabs.WorldCamera.transform.position.x, CameraSizeX2Y2Zoom.y - Prefabs.WorldCamera.transform.position.y);
+		Vector2 cornerOffset1 = new Vector2(CameraSizeX1Y1Zoom.x - Prefabs.WorldCamera.transform.position.x, CameraSizeX1Y1Zoom.y - Prefabs.WorldCamera.transform.position.y);
+		Vector2 cornerOffset2 = new Vector2(CameraSizeX2Y2Zoom.x - Prefabs.WorldCamera.transform.position.x, CameraSizeX2Y2Zoom.y - Prefabs.WorldCamera.transform.position.y);
 		Prefabs.WorldCamera.orthographicSize = StartCameraZoom - (currentMagnitude - startDistanceZoom) / 2;
 		if(Prefabs.WorldCamera.orthographicSize > Prefabs.MainCamera.orthographicSize) {
 			Prefabs.WorldCamera.orthographicSize = Prefabs.MainCamera.orthographicSize;
@@ -278,13 +276,13 @@ public class ScreenEngine : MonoBehaviour {
 		}
 		if(currentMagnitude - startDistanceZoom < 0) { 
 			if(CameraSizeX1Y1Zoom.x < CameraSizeXY1.x)
-				Prefabs.WorldCamera.transform.position = new Vector3(CameraSizeXY1.x - helpvector1.x, Prefabs.WorldCamera.transform.position.y, 5);
+				Prefabs.WorldCamera.transform.position = new Vector3(CameraSizeXY1.x - cornerOffset1.x, Prefabs.WorldCamera.transform.position.y, 5);
 			if(CameraSizeX2Y2Zoom.x > CameraSizeXY2.x)
-				Prefabs.WorldCamera.transform.position = new Vector3(CameraSizeXY2.x - helpvector2.x, Prefabs.WorldCamera.transform.position.y, 5);
+				Prefabs.WorldCamera.transform.position = new Vector3(CameraSizeXY2.x - cornerOffset2.x, Prefabs.WorldCamera.transform.position.y, 5);
 			if(CameraSizeX1Y1Zoom.y > CameraSizeXY1.y)
-				Prefabs.WorldCamera.transform.position = new Vector3(Prefabs.WorldCamera.transform.position.x, CameraSizeXY1.y - helpvector1.y, 5);
+				Prefabs.WorldCamera.transform.position = new Vector3(Prefabs.WorldCamera.transform.position.x, CameraSizeXY1.y - cornerOffset1.y, 5);
 			if(CameraSizeX2Y2Zoom.y < CameraSizeXY2.y)
-				Prefabs.WorldCamera.transform.position = new Vector3(Prefabs.WorldCamera.transform.position.x, CameraSizeXY2.y - helpvector2.y, 5);
+				Prefabs.WorldCamera.transform.position = new Vector3(Prefabs.WorldCamera.transform.position.x, CameraSizeXY2.y - cornerOffset2.y, 5);
 		} else if(CameraSizeX1Y1Zoom.x > CameraSizeXY1.x && CameraSizeX2Y2Zoom.x < CameraSizeXY2.x 
                && CameraSizeX1Y1Zoom.y < CameraSizeXY1.y && CameraSizeX2Y2Zoom.y > CameraSizeXY2.y) {
 			Prefabs.WorldCamera.transform.position = new Vector3(StartCameraPosition.x + (StartWorldPosition.x - StartCameraPosition.x) * ((currentMagnitude - startDistanceZoom) / 20f), StartCameraPosition.y + (StartWorldPosition.y - StartCameraPosition.y) * ((currentMagnitude - startDistanceZoom) / 20f), 5);
@@ -320,8 +318,8 @@ public class ScreenEngine : MonoBehaviour {
 			colliderheightd = colliders.transform.position.y - colliders.transform.localScale.y / 10;
 		}
 
-		int playercount = 0;
-		helpvar = false;
+		int fingerCount = 0;
+		anyFingerInside = false;
 
 		if(Prefabs._Buttons.Length > 10) {
 			if(colliders == Prefabs._Buttons[10] || colliders == Prefabs._Buttons[9])
@@ -331,12 +329,12 @@ public class ScreenEngine : MonoBehaviour {
 		foreach (Touch touch in Input.touches) {
 			if(countf < 3) {
 				if(touch.phase != TouchPhase.Canceled && touch.phase != TouchPhase.Ended) {
-					if(playercount <= 4) {
-						playercount++;
+					if(fingerCount <= 4) {
+						fingerCount++;
 					}
-					countf = playercount;
+					countf = fingerCount;
 				} else {
-					countf = playercount;
+					countf = fingerCount;
 				}
 				if (countf > 0) {
 					touchposition[countf - 1] = Prefabs.MainCamera.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 5));
@@ -354,14 +352,14 @@ public class ScreenEngine : MonoBehaviour {
 		if(_currentState == StateScreenEngine.Zooming) {
 			return false;
 		}
-		for (int playercount2 = 3; playercount2 > -1; playercount2 -- ) {
-			if(playercount2 > countf) {
-				touchposition[playercount2] = new Vector3(100,100,100);
-				worldcameratouch[playercount2] = new Vector3(100,100,100);
+		for (int slot = 3; slot > -1; slot -- ) {
+			if(slot > countf) {
+				touchposition[slot] = new Vector3(100,100,100);
+				worldcameratouch[slot] = new Vector3(100,100,100);
 			}
-			if(touchposition[playercount2].x < colliderwidthr && touchposition[playercount2].x > colliderwidthl && touchposition[playercount2].y < colliderheightu && touchposition[playercount2].y > colliderheightd) {
+			if(touchposition[slot].x < colliderwidthr && touchposition[slot].x > colliderwidthl && touchposition[slot].y < colliderheightu && touchposition[slot].y > colliderheightd) {
 				touchedsomething = true;
-				helpvar = true;
+				anyFingerInside = true;
 				if(ReturnColorTouch) {
 					if(colliders.renderer.enabled) {
 						colliders.renderer.material.color = Color.gray;
@@ -376,7 +374,7 @@ public class ScreenEngine : MonoBehaviour {
 					buttonscript.State = 1;
 				}
 
-			} else if(helpvar) {
+			} else if(anyFingerInside) {
 				touchedsomething = true;
 				if(ReturnColorTouch) {
 					colliders.renderer.material.color = Color.gray;

@@ -102,7 +102,7 @@ public class StoreManager : MonoBehaviour {
 	}
 
 	public static void StoreBuy(coins ID, int NumberOfBombToBuy) {
-		BannerControl.NoAdPlh(true);
+		BannerControl.SkipPlayHavenOnResume(true);
 		_NumberOfBombBuy = NumberOfBombToBuy;
 		Debug.Log(ID);
 		if(MenuManager.Amazon) {

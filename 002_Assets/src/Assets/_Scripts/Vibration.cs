@@ -20,7 +20,7 @@ public class Vibration : MonoBehaviour {
 	}
 
 	public void onActive() {
-		OnVibra = PlayerPrefs.GetInt("OnVibra")==1?true:false;
+		OnVibra = PlayerPrefs.GetInt("OnVibra") == 1;
 	}
 
 	private void Update () {

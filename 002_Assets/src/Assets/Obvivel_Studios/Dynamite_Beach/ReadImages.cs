@@ -24,7 +24,7 @@ public class ReadImages : MonoBehaviour
 	{
 		string xmlStr=AText.text;
 		
-		string[] strs = xmlStr.Split(new char[] { "\n"[0] });      
+		string[] strs = xmlStr.Split('\n');      
         for (int i = 0; i < (strs.Length/2); i++)
 		{
 			names[i]=strs[i*2];
@@ -32,7 +32,7 @@ public class ReadImages : MonoBehaviour
 			string[] words = strs[i*2+1].Split(delimiterChars);
 			FrameList[i,Number]=new frame();
 			
-			FrameList[i,Number].Name=names[i].Replace('\r'.ToString(), string.Empty);
+			FrameList[i,Number].Name=names[i].Replace("\r", string.Empty);
 			FrameList[i,Number]._position.x= float.Parse(words[2]);
 			FrameList[i,Number]._position.y= float.Parse(words[3]);
 			FrameList[i,Number]._size.x= float.Parse(words[6]);

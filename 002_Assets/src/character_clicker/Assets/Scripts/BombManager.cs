@@ -60,7 +60,7 @@ public class BombManager : MonoBehaviour {
 	{
 		Vector3 position = new Vector3(0,0,0);
 		if(_currentBomb) 
-			position = new Vector3(_currentBomb.transform.position.x,_currentBomb.transform.position.y,_currentBomb.transform.position.z);
+			position = _currentBomb.transform.position;
 		return position;
 	}
 	
@@ -76,7 +76,7 @@ public class BombManager : MonoBehaviour {
 		return  FreeB;
 	}
 	
-	public Bomb GetNearesBombToTouch(Bomb result)
+	public Bomb GetBombOnTouchedBeam(Bomb result)
 	{
 		for(int s=0;s<GameManager.allBombs.Length;s++)
 		{
@@ -89,7 +89,7 @@ public class BombManager : MonoBehaviour {
 		return result;
 	}
 	
-	void UpdatePart1()
+	void TakeTouchedBomb()
 	{
 		for(int ss=0;ss < GameManager.allBombs.Length; ss++)
 		{
@@ -100,7 +100,7 @@ public class BombManager : MonoBehaviour {
 					_currentProcess = PBC.MoveBomb;
 					if(_currentBomb == null && ScreenEngine.countf != 0)
 					{
-						_currentBomb = GetNearesBombToTouch (GameManager.allBombs[ss]);
+						_currentBomb = GetBombOnTouchedBeam (GameManager.allBombs[ss]);
 						//si bombas estaba quieta o no estaba sobre rayo, creo nueva bomba
 						if(ScreenEngine._currentState == StateScreenEngine.Moving ||  _currentBomb.currentIDBeam != ScreenEngine.CheckCollisionBeam())
 						{
@@ -119,7 +119,7 @@ public class BombManager : MonoBehaviour {
 		}
 	}
 	
-	void UpdatePart2()
+	void PlaceOrMoveBomb()
 	{
 			if( _currentProcess == PBC.PlaceBomb)
 		   	{		
@@ -225,8 +225,8 @@ public class BombManager : MonoBehaviour {
 		
 		if(GameManager._currentProcess == ProcessBomb.PlacingBombs)
 		{
-			UpdatePart1();
-			UpdatePart2();
+			TakeTouchedBomb();
+			PlaceOrMoveBomb();
 			
 		}
 	}
@@ -251,7 +251,7 @@ public class BombManager : MonoBehaviour {
 		}
 		
 		bool 		CorrectBomb	    	= true;
-		Vector2		Samoselection 		= (Vector2) ScreenEngine.GetWorldCameraClick();
+		Vector2		touchPoint 		= ScreenEngine.GetWorldCameraClick();
 		int 		currentBeamIDTouch 	= ScreenEngine.CheckCollisionBeam();
 		
 		if(currentBeamIDTouch > -1)
@@ -265,7 +265,7 @@ public class BombManager : MonoBehaviour {
 			{ 
 			
 			_currentBomb = (Bomb) Instantiate (Prefabs._Bomb[currentBombSelected] );
-			_currentBomb.Property(new Vector3(Samoselection.x,Samoselection.y,1) , currentBeamIDTouch , BombNumber);
+			_currentBomb.Property(new Vector3(touchPoint.x,touchPoint.y,1) , currentBeamIDTouch , BombNumber);
 			LastBeamOver = currentBeamIDTouch;
 			justCreatedBomb = true;
 			
@@ -288,15 +288,10 @@ public class BombManager : MonoBehaviour {
 	{
 		int NumberOfBombs = 0;
 		
-		bool IsCorrectBomb;
 		for(int d=0; d < GameManager.allBombs.Length; d++)
 		{
-			IsCorrectBomb = true;
-			if(!GameManager.allBombs[d]) 
-				IsCorrectBomb = false; 
-			
-			if(IsCorrectBomb)
-					NumberOfBombs++;					
+			if(GameManager.allBombs[d])
+				NumberOfBombs++;
 		}
 		return NumberOfBombs;
 	}
