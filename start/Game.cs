@@ -12,8 +12,8 @@ public static class Game
 	public static void Start(params string[] components)
 	{
 		string folder = AppContext.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(folder, "002_Assets", "src", "Assets"))) folder = Path.GetDirectoryName(folder);
-		Directory.SetCurrentDirectory(Path.Combine(folder, "002_Assets", "src"));
+		while (!Directory.Exists(Path.Combine(folder, "src", "Assets"))) folder = Path.GetDirectoryName(folder);
+		Directory.SetCurrentDirectory(Path.Combine(folder, "src"));
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Build.Shared();
 		Host.RegisterScene("Menu", MenuScene.Create);
