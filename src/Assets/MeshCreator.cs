@@ -632,7 +632,7 @@ public class MeshCreator : MonoBehaviour
 
     private void CreateFrame3x3(Mesh msh, float x, float y)
     {
-      Vector3[] array = new Vector3[16];
+      Vector3[] vertices = new Vector3[16];
       int[] triangles = new int[]
       {
       0,
@@ -691,20 +691,20 @@ public class MeshCreator : MonoBehaviour
       11
       };
       Vector2[] uv = new Vector2[16];
-      float num;
+      float vx;
       for (int i = 0; i < 4; i++)
       {
-        num = GivePartFrame(i, x);
-        float num2 = GivePartFrame(i, 0.33f);
+        vx = GivePartFrame(i, x);
+        float u = GivePartFrame(i, 0.33f);
         for (int j = 0; j < 4; j++)
         {
-          float num3 = GivePartFrame(j, 0.33f);
-          float num4 = GivePartFrame(j, y);
-          array[i * 4 + j] = new Vector3(num, num4, 0f);
-          uv[i * 4 + j] = new Vector3(num2, num3, 0f);
+          float v = GivePartFrame(j, 0.33f);
+          float vy = GivePartFrame(j, y);
+          vertices[i * 4 + j] = new Vector3(vx, vy, 0f);
+          uv[i * 4 + j] = new Vector3(u, v, 0f);
         }
       }
-      msh.vertices = array;
+      msh.vertices = vertices;
       msh.triangles = triangles;
       msh.uv = uv;
     }
@@ -944,38 +944,38 @@ public class MeshCreator : MonoBehaviour
 
     private static void RamkaQuadr(MeshCreator MCr, float wd, GameObject GO, Material _mat)
     {
-      int num = 24;
-      float num2 = num / (Screen.width / 32 * GO.transform.lossyScale.x);
-      float num3 = num / (Screen.height / 20 * GO.transform.lossyScale.y);
-      float num4 = num / (_mat.mainTexture.width * 1f);
-      float num5 = num / (_mat.mainTexture.height * 1f);
+      int borderPx = 24;
+      float borderX = borderPx / (Screen.width / 32 * GO.transform.lossyScale.x);
+      float borderY = borderPx / (Screen.height / 20 * GO.transform.lossyScale.y);
+      float borderU = borderPx / (_mat.mainTexture.width * 1f);
+      float borderV = borderPx / (_mat.mainTexture.height * 1f);
       Color[] colors = new Color[20];
       if (wd > 0f)
       {
-        num2 = wd;
-        num3 = wd * GO.transform.lossyScale.x / GO.transform.lossyScale.y;
+        borderX = wd;
+        borderY = wd * GO.transform.lossyScale.x / GO.transform.lossyScale.y;
       }
       Vector3[] vertices = new Vector3[]
       {
       new Vector3(-0.5f, -0.5f),
-      new Vector3(-0.5f + num2, -0.5f),
+      new Vector3(-0.5f + borderX, -0.5f),
       new Vector3(0f, -0.5f),
-      new Vector3(0.5f - num2, -0.5f),
+      new Vector3(0.5f - borderX, -0.5f),
       new Vector3(0.5f, -0.5f),
-      new Vector3(-0.5f, -0.5f + num3),
-      new Vector3(-0.5f + num2, -0.5f + num3),
-      new Vector3(0f, -0.5f + num3),
-      new Vector3(0.5f - num2, -0.5f + num3),
-      new Vector3(0.5f, -0.5f + num3),
-      new Vector3(-0.5f, 0.5f - num3),
-      new Vector3(-0.5f + num2, 0.5f - num3),
-      new Vector3(0f, 0.5f - num3),
-      new Vector3(0.5f - num2, 0.5f - num3),
-      new Vector3(0.5f, 0.5f - num3),
+      new Vector3(-0.5f, -0.5f + borderY),
+      new Vector3(-0.5f + borderX, -0.5f + borderY),
+      new Vector3(0f, -0.5f + borderY),
+      new Vector3(0.5f - borderX, -0.5f + borderY),
+      new Vector3(0.5f, -0.5f + borderY),
+      new Vector3(-0.5f, 0.5f - borderY),
+      new Vector3(-0.5f + borderX, 0.5f - borderY),
+      new Vector3(0f, 0.5f - borderY),
+      new Vector3(0.5f - borderX, 0.5f - borderY),
+      new Vector3(0.5f, 0.5f - borderY),
       new Vector3(-0.5f, 0.5f),
-      new Vector3(-0.5f + num2, 0.5f),
+      new Vector3(-0.5f + borderX, 0.5f),
       new Vector3(0f, 0.5f),
-      new Vector3(0.5f - num2, 0.5f),
+      new Vector3(0.5f - borderX, 0.5f),
       new Vector3(0.5f, 0.5f)
       };
       int[] triangles = new int[]
@@ -1056,24 +1056,24 @@ public class MeshCreator : MonoBehaviour
       Vector2[] uv = new Vector2[]
       {
       new Vector2(Frect.x, 1f - Frect.yMax),
-      new Vector2(Frect.x + num4, 1f - Frect.yMax),
+      new Vector2(Frect.x + borderU, 1f - Frect.yMax),
       new Vector2(Frect.xMax, 1f - Frect.yMax),
-      new Vector2(Frect.x + num4, 1f - Frect.yMax),
+      new Vector2(Frect.x + borderU, 1f - Frect.yMax),
       new Vector2(Frect.x, 1f - Frect.yMax),
-      new Vector2(Frect.x, 1f - Frect.yMax + num5),
-      new Vector2(Frect.x + num4, 1f - Frect.yMax + num5),
-      new Vector2(Frect.xMax, 1f - Frect.yMax + num5),
-      new Vector2(Frect.x + num4, 1f - Frect.yMax + num5),
-      new Vector2(Frect.x, 1f - Frect.yMax + num5),
-      new Vector2(Frect.x, 1f - Frect.y - num5),
-      new Vector2(Frect.x + num4, 1f - Frect.y - num5),
-      new Vector2(Frect.xMax, 1f - Frect.y - num5),
-      new Vector2(Frect.x + num4, 1f - Frect.y - num5),
-      new Vector2(Frect.x, 1f - Frect.y - num5),
+      new Vector2(Frect.x, 1f - Frect.yMax + borderV),
+      new Vector2(Frect.x + borderU, 1f - Frect.yMax + borderV),
+      new Vector2(Frect.xMax, 1f - Frect.yMax + borderV),
+      new Vector2(Frect.x + borderU, 1f - Frect.yMax + borderV),
+      new Vector2(Frect.x, 1f - Frect.yMax + borderV),
+      new Vector2(Frect.x, 1f - Frect.y - borderV),
+      new Vector2(Frect.x + borderU, 1f - Frect.y - borderV),
+      new Vector2(Frect.xMax, 1f - Frect.y - borderV),
+      new Vector2(Frect.x + borderU, 1f - Frect.y - borderV),
+      new Vector2(Frect.x, 1f - Frect.y - borderV),
       new Vector2(Frect.x, 1f - Frect.y),
-      new Vector2(Frect.x + num4, 1f - Frect.y),
+      new Vector2(Frect.x + borderU, 1f - Frect.y),
       new Vector2(Frect.xMax, 1f - Frect.y),
-      new Vector2(Frect.x + num4, 1f - Frect.y),
+      new Vector2(Frect.x + borderU, 1f - Frect.y),
       new Vector2(Frect.x, 1f - Frect.y)
       };
       MCr.Msf.mesh.vertices = vertices;
@@ -1085,26 +1085,26 @@ public class MeshCreator : MonoBehaviour
 
     private static void Window(MeshCreator MCr)
     {
-      float num = 0.12f;
-      float num2 = 0.12f;
+      float borderX = 0.12f;
+      float borderY = 0.12f;
       Color[] colors = new Color[16];
       Vector3[] vertices = new Vector3[]
       {
       new Vector3(-0.5f, -0.5f),
-      new Vector3(-0.5f + num, -0.5f),
-      new Vector3(0.5f - num, -0.5f),
+      new Vector3(-0.5f + borderX, -0.5f),
+      new Vector3(0.5f - borderX, -0.5f),
       new Vector3(0.5f, -0.5f),
-      new Vector3(-0.5f, -0.5f + num2),
-      new Vector3(-0.5f + num, -0.5f + num2),
-      new Vector3(0.5f - num, -0.5f + num2),
-      new Vector3(0.5f, -0.5f + num2),
-      new Vector3(-0.5f, 0.5f - num2),
-      new Vector3(-0.5f + num, 0.5f - num2),
-      new Vector3(0.5f - num, 0.5f - num2),
-      new Vector3(0.5f, 0.5f - num2),
+      new Vector3(-0.5f, -0.5f + borderY),
+      new Vector3(-0.5f + borderX, -0.5f + borderY),
+      new Vector3(0.5f - borderX, -0.5f + borderY),
+      new Vector3(0.5f, -0.5f + borderY),
+      new Vector3(-0.5f, 0.5f - borderY),
+      new Vector3(-0.5f + borderX, 0.5f - borderY),
+      new Vector3(0.5f - borderX, 0.5f - borderY),
+      new Vector3(0.5f, 0.5f - borderY),
       new Vector3(-0.5f, 0.5f),
-      new Vector3(-0.5f + num, 0.5f),
-      new Vector3(0.5f - num, 0.5f),
+      new Vector3(-0.5f + borderX, 0.5f),
+      new Vector3(0.5f - borderX, 0.5f),
       new Vector3(0.5f, 0.5f)
       };
       int[] triangles = new int[]
@@ -1161,20 +1161,20 @@ public class MeshCreator : MonoBehaviour
       Vector2[] uv = new Vector2[]
       {
       new Vector2(0f, 0f),
-      new Vector2(0f + num, 0f),
-      new Vector2(1f - num, 0f),
+      new Vector2(0f + borderX, 0f),
+      new Vector2(1f - borderX, 0f),
       new Vector2(1f, 0f),
-      new Vector2(0f, 0f + num2),
-      new Vector2(0f + num, 0f + num2),
-      new Vector2(1f - num, 0f + num2),
-      new Vector2(1f, 0f + num2),
-      new Vector2(0f, 1f - num2),
-      new Vector2(0f + num, 1f - num2),
-      new Vector2(1f - num, 1f - num2),
-      new Vector2(1f, 1f - num2),
+      new Vector2(0f, 0f + borderY),
+      new Vector2(0f + borderX, 0f + borderY),
+      new Vector2(1f - borderX, 0f + borderY),
+      new Vector2(1f, 0f + borderY),
+      new Vector2(0f, 1f - borderY),
+      new Vector2(0f + borderX, 1f - borderY),
+      new Vector2(1f - borderX, 1f - borderY),
+      new Vector2(1f, 1f - borderY),
       new Vector2(0f, 1f),
-      new Vector2(0f + num, 1f),
-      new Vector2(1f - num, 1f),
+      new Vector2(0f + borderX, 1f),
+      new Vector2(1f - borderX, 1f),
       new Vector2(1f, 1f)
       };
       MCr.Msf.mesh.vertices = vertices;
