@@ -21,7 +21,7 @@ public class MenuManager : MonoBehaviour
 	public static GameObject[] cities = new GameObject[20];
 	public static bool[] citiesActive = new bool[20];
 	public static int[,] Score = new int[20, 20];
-	public static float Mytimer = 0;
+	public static float FadeTimer = 0;
 
 	public static int recdepth=0;
 
@@ -35,8 +35,8 @@ public class MenuManager : MonoBehaviour
 	public Select_level Sl1;
 	private static float inc;
 	public static MenuManager _this;
-	private static Planet pl6 = new Planet();
-	private static Planet pl7 = new Planet();
+	private static Planet earthMap = new Planet();
+	private static Planet moonMap = new Planet();
 	#endregion
 
 	public static int FuturePageMenu = 0;
@@ -132,8 +132,8 @@ public class MenuManager : MonoBehaviour
 
 
 
-		pl6 = elements[6].GetComponent<Planet>();
-		pl7 = elements[7].GetComponent<Planet>();
+		earthMap = elements[6].GetComponent<Planet>();
+		moonMap = elements[7].GetComponent<Planet>();
 
 		
 		_this._currentFadeFlash = FadeFlash.STOP;
@@ -300,24 +300,24 @@ public class MenuManager : MonoBehaviour
 	public static void SavePrefsCity()
 	{
 		Debug.Log("saveprefs");
-		string tmpSting = string.Empty;
+		string text = string.Empty;
 		for (int i = 0; i < 20; i++)
 		{
-			if (citiesActive[i] == true) tmpSting += "1" + ";"; else tmpSting += "0" + ";";
+			if (citiesActive[i] == true) text += "1" + ";"; else text += "0" + ";";
 		}
-		PlayerPrefs.SetString("EnableCity", tmpSting);
+		PlayerPrefs.SetString("EnableCity", text);
 	}
 
 
 	public static void SavePrefsScore(int j)
 	{
-		string tmpSting = string.Empty;
+		string text = string.Empty;
 		for (int i = 0; i < 20; i++)
 		{
-			tmpSting = tmpSting + Score[j, i].ToString() + ";";
+			text = text + Score[j, i].ToString() + ";";
 		}
 
-		PlayerPrefs.SetString("Score_" + j.ToString(), tmpSting);
+		PlayerPrefs.SetString("Score_" + j.ToString(), text);
 		PlayerPrefs.SetString("TotalScore", TotalScore.ToString());
 	}
 	public static void SavePrefsScore()
@@ -537,8 +537,8 @@ public class MenuManager : MonoBehaviour
 			elements[ID].SetActiveRecursively(true);
 
 			if ((ID == 6)) {
-				if (pl6.Activecity == -2) {
-					pl6.Activecity = 6;
+				if (earthMap.Activecity == -2) {
+					earthMap.Activecity = 6;
 				}
 				if (citiesActive [1] == false) { 
 					if (citiesActive [0] && citiesActive [2]) {
@@ -558,21 +558,21 @@ public class MenuManager : MonoBehaviour
 
 							citiesActive [1] = true;
 							SavePrefsCity ();
-							pl6.SetCity (1);
+							earthMap.SetCity (1);
 						}
 					}
 				}
 				if (citiesActive [1]) {
-					pl6.Cities2 [1].active = true;
+					earthMap.Cities2 [1].active = true;
 				} else {
-					pl6.Cities2 [1].active = false;
+					earthMap.Cities2 [1].active = false;
 				}
 			}
 		}
 
-		if ((ID ==7) && (pl7.Activecity==-2))
+		if ((ID ==7) && (moonMap.Activecity==-2))
 		{
-				pl7.Activecity=3;
+				moonMap.Activecity=3;
 		}
 	}
 	public static void ActiveMenuFinish(int ID)
@@ -583,7 +583,7 @@ public class MenuManager : MonoBehaviour
 		ActivePage(ID);
 
 
-		Mytimer = 777;
+		FadeTimer = 777;
 
 		Fadein(ID, 1);
 
@@ -592,7 +592,7 @@ public class MenuManager : MonoBehaviour
 		FadePlane.active = false;
 		if (ID == 6)
 		{
-			pl6.SetCity(1);
+			earthMap.SetCity(1);
 			if (ShowFullBanner)
 			{
 				ShowFullBanner = false;
@@ -603,7 +603,7 @@ public class MenuManager : MonoBehaviour
 		}
 		if (ID == 7)
 		{
-			pl7.SetCity(2);
+			moonMap.SetCity(2);
 			if (ShowFullBanner)
 			{
 				ShowFullBanner =false;               
@@ -644,11 +644,11 @@ public class MenuManager : MonoBehaviour
 
 		if (ID == 6)
 		{
-			pl6.SetCity(1);
+			earthMap.SetCity(1);
 		}
 		if (ID == 7)
 		{
-			pl7.SetCity(2);
+			moonMap.SetCity(2);
 		}
 
 
@@ -658,7 +658,7 @@ public class MenuManager : MonoBehaviour
 
 		ActiveTrans = true;
 
-		Mytimer = TimeFade;
+		FadeTimer = TimeFade;
 	}
 	public static void AddElement(int ID, GameObject element)
 	{
@@ -704,20 +704,20 @@ elementsMesh[ID] = element.GetComponent<DefineID>();
 				Camera.main.transform.position = new Vector3 (0, 0, -10);
 			}
 		}
-		if (Mytimer != 777)
+		if (FadeTimer != 777)
 
 		{
-			if (Mytimer > 0)
+			if (FadeTimer > 0)
 			{
-				Mytimer -= Time.deltaTime;
+				FadeTimer -= Time.deltaTime;
 
-				inc = Mytimer / TimeFade;
+				inc = FadeTimer / TimeFade;
 				c = FadePlane.renderer.material.color;
 				c.a = inc;
 				FadePlane.renderer.material.color = c;
 			}
 
-			if (Mytimer < 0)
+			if (FadeTimer < 0)
 			{
 				ActiveMenuFinish(NextID);
 			}

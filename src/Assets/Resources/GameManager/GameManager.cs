@@ -562,8 +562,8 @@ public class GameManager : MonoBehaviour
     public static bool StartAlgorithmTime = false;
     public static float judgeTimer = 0.0f;
 
-    	static public GameObject lines1;
-	static public GameObject lines2;
+    	static public GameObject redLineRight;
+	static public GameObject redLineLeft;
 	public static float AlarmTimer;
 	
     public void LimitZones()
@@ -575,11 +575,11 @@ public class GameManager : MonoBehaviour
         {
             right1 = ReadData.right * Level.scale * -1 + 11.5f + Level.CenterBeamsX;
 
-            if (!lines1)
+            if (!redLineRight)
             {
-                lines1 = (GameObject)Instantiate(Prefabs._Lines[0]);
-                lines1.transform.parent = _this.transform;
-                lines1.transform.position = new Vector3(right1, 7.736274f, 0);
+                redLineRight = (GameObject)Instantiate(Prefabs._Lines[0]);
+                redLineRight.transform.parent = _this.transform;
+                redLineRight.transform.position = new Vector3(right1, 7.736274f, 0);
             }
         }
 
@@ -587,10 +587,10 @@ public class GameManager : MonoBehaviour
         {
             left1 = ReadData.left * Level.scale * -1 + 11.5f + Level.CenterBeamsX;
 			
- 				if (!lines2){
-           				lines2 = (GameObject)Instantiate (Prefabs._Lines[1]);
-						lines2.transform.parent = _this.transform;
-						lines2.transform.position = new Vector3(left1, 7.736274f, 0);
+ 				if (!redLineLeft){
+           				redLineLeft = (GameObject)Instantiate (Prefabs._Lines[1]);
+						redLineLeft.transform.parent = _this.transform;
+						redLineLeft.transform.position = new Vector3(left1, 7.736274f, 0);
 						}
             
         }
